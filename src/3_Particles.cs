@@ -1,0 +1,23 @@
+/*
+ * Spawns one of the prefab effects in m_Particles at a world position and destroys that copy after
+ * a delay, two seconds by default.
+ */
+using UnityEngine;
+
+public enum ParticleJongryu
+{
+    Cloud,//0
+    Dust,//1
+    ClothesWear,//2
+    M_AutoDestruct,//3
+};
+
+public class Particles : MonoBehaviour {
+
+    public GameObject[] m_Particles;
+
+	public void CreateParticle(ParticleJongryu type, Vector3 pos, float destroy = 2)
+    {
+        Destroy(Instantiate(m_Particles[(int)type], pos, Quaternion.identity), destroy);
+    }
+}

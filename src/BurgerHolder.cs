@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class BurgerHolder : BaneungMulchae
+{
+	public GameObject cornObject;
+
+	public bool isPink;
+
+	public bool isPicked;
+
+	public Transform childHolder;
+
+	public bool isHotdog;
+
+	public bool isOnDish;
+
+	protected override void Start()
+	{
+		base.Start();
+		this.childHolder = base.transform.Find("childHolder");
+	}
+
+	public override void ActionDown(Vector3 mousePosition)
+	{
+		base.ActionDown(mousePosition);
+		if (!this.isPicked)
+		{
+			this.isPicked = true;
+			base.transform.localScale *= 1.2f;
+			base.transform.localEulerAngles = new Vector3(0f, 0f, 0f);
+		}
+	}
+
+	public void ColliderReSize()
+	{
+		BoxCollider2D component = base.transform.GetComponent<BoxCollider2D>();
+		component.size = new Vector2(component.size.x, component.size.y + 0.4f);
+		component.offset = new Vector2(component.offset.x, component.size.y / 2f - 0.5f);
+	}
+}

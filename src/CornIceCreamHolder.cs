@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CornIceCreamHolder : SnapperHolder
+{
+    public GameObject cornObject;
+    public bool isPink;
+    public override void OnSnapped(GameObject g)
+    {
+        g.GetComponent<IceCream>().AddIceCream(isPink);
+    }
+}

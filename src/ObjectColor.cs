@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ObjectColor : MonoBehaviour
+{
+	public Color m_Color = Color.white;
+}

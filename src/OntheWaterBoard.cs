@@ -1,0 +1,43 @@
+using UnityEngine;
+
+public class OntheWaterBoard : Onthewater
+{
+	private ParticleSystem draggingPtc;
+
+	public float draggingSplashScale;
+
+	public override void ActionDown(Vector3 mousePosition)
+	{
+		base.ActionDown(mousePosition);
+		if (!isOnWater)
+		{
+			return;
+		}
+		if (draggingPtc == null)
+		{
+			GameObject gameObject = Object.Instantiate(Singleton<BGHelper>.Instance.DragingWaterSplashPtc, base.transform);
+			draggingPtc = gameObject.GetComponent<ParticleSystem>();
+			draggingPtc.transform.localPosition = waterSpPositionOffset;
+			draggingPtc.transform.localScale = Vector3.one * draggingSplashScale;
+			draggingPtc.Play();
+		}
+		else
+		{
+			draggingPtc.Play();
+		}
+	}
+
+	public override void ActionStay(Vector3 mousePosition)
+	{
+		base.ActionStay(mousePosition);
+	}
+
+	public override void ActionUp(Vector3 mousePosition)
+	{
+		base.ActionUp(mousePosition);
+		if (draggingPtc != null)
+		{
+			draggingPtc.Stop();
+		}
+	}
+}

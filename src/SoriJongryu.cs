@@ -1,0 +1,45 @@
+/// <summary>
+/// Names the sound effects, numbered without gaps from 0, with None last at 37. Every number is
+/// written out, so a new sound needs its own new number, and giving it 37 would clash with None.
+/// </summary>
+public enum SoriJongryu
+{
+    WaterSplash = 0,
+    WaterSplashFishe = 1,
+    ActionUp = 2,
+    Rabbit = 3,
+    Pick = 4,
+    Drop = 5,
+    HatTrigger = 6,
+    ButtonClick = 7,
+    Bang = 8,
+    PopBalloon = 9,
+    WaterPouring = 10,
+    CoffeeMachine = 11,
+    Mixing = 12,
+    Spray = 13,
+    Shake = 14,
+    Dishing = 15,
+    BalloonTouch = 16,
+    LightClick = 17,
+    ReserVationPaper = 18,
+    Turtle = 19,
+    Whale = 20,
+    Shark = 21,
+    Octopus = 22,
+    Hema = 23,
+    Croak = 24,
+    Trash = 25,
+    Drink = 26,
+    EatA = 27,
+    EatB = 28,
+    ToddlerLaughA = 29,
+    ToddlerLaughB = 30,
+    FemaleLaughA = 31,
+    FemaleLaughB = 32,
+    FemaleLaughC = 33,
+    MaleLaughA = 34,
+    MaleLaughB = 35,
+    GuitarDrop = 36,
+    None = 37
+}

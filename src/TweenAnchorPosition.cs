@@ -1,0 +1,38 @@
+using UnityEngine;
+
+/// <summary>
+/// Tween the rect transform's anchored position.
+/// </summary>
+
+[AddComponentMenu("NGUI/Tween/Tween Anchor Position")]
+public class TweenAnchorPosition : UITweener
+{
+	public Vector3 from;
+	public Vector3 to;
+	
+	RectTransform mTrans;
+	
+	public RectTransform cachedTransform { get { if (mTrans == null) mTrans = transform.GetComponent<RectTransform>(); return mTrans; } }
+	
+	/// <summary>
+	/// Tween's current value.
+	/// </summary>
+	
+	public Vector3 position { get { return cachedTransform.anchoredPosition3D; } set { cachedTransform.anchoredPosition3D = value; } }
+	
+	protected override void OnUpdate (float factor, bool isFinished) { cachedTransform.anchoredPosition3D = from * (1f - factor) + to * factor;}
+	 
+	/// <summary>
+	/// Tween the value.
+	/// </summary>
+	
+	static public TweenAnchorPosition Begin (GameObject go, float duration, Vector3 start, Vector3 end, float delay)
+	{
+		TweenAnchorPosition comp = UITweener.Begin<TweenAnchorPosition>(go, duration);
+		comp.from = start;
+		comp.to = end;
+
+		comp.delay = delay;
+		return comp;
+	}
+}
