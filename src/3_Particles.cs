@@ -4,14 +4,6 @@
  */
 using UnityEngine;
 
-public enum ParticleJongryu
-{
-    Cloud,//0
-    Dust,//1
-    ClothesWear,//2
-    M_AutoDestruct,//3
-};
-
 public class Particles : MonoBehaviour {
 
     public GameObject[] m_Particles;

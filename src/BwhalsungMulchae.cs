@@ -81,6 +81,7 @@ public class BwhalsungMulchae : JungryuckMulchae
 	public override void ActionStay(Vector3 mousePosition)
 	{
 		base.ActionStay(mousePosition);
+		this.AddDragPower(Input.GetAxis("Mouse X"));
 	}
 
 	public override void ActionUp(Vector3 mousePosition)

@@ -266,10 +266,10 @@ public class CamJojulja : MainComponent
 		{
 			num += this.m_DragPowerList[i];
 		}
-		return (double)num / (double)this.m_DragPowerList.Count != 0.0 ? (float)this.m_DragPowerList.Count : 1f;
+		return num / ((this.m_DragPowerList.Count == 0) ? 1 : this.m_DragPowerList.Count);
 	}
 
-	public void SwitchLevel(int level, float delay)
+	public void SwitchLevel(int level, float delay = 0f)
 	{
 		this.m_Tween = TweenPosition.Begin(this.m_Camera.gameObject, 0f, new Vector3(this.m_StartCamX, this.m_Camera.transform.position.y, this.m_Camera.transform.position.z));
 		this.m_DragPower = 0f;

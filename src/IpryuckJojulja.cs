@@ -21,6 +21,14 @@ public class IpryuckJojulja : MainComponent
 		m_Components.Add(new BaneungMulchae[]{});
 		m_Components.Add(new BaneungMulchae[]{});
 		m_Components.Add(new BaneungMulchae[]{});
+		for (int i = 0; i < m_Components.Count; i++)
+		{
+			m_MousePos.Add(Vector3.zero);
+			m_CurrentObject.Add(null);
+			down.Add(false);
+			hold.Add(false);
+			up.Add(false);
+		}
 
 		mouseState = MTouchState.Release;
 	}

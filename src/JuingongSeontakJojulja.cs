@@ -315,7 +315,7 @@ public class JuingongSeontakJojulja : MonoBehaviour
         {
             EventDelegate.Set(m_CameraTween.onFinished, delegate { m_Parent.SetActive(false); });
         }
-        TweenPosition.Begin(m_CameraTween.gameObject, 0.7f, m_CameraTween.from);
+        TweenPosition.Begin(m_CameraTween.gameObject, 0.7f, m_CameraTween.to);
     }
     private void TweenRig(bool value)
     {

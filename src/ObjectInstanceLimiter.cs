@@ -9,5 +9,11 @@ public class ObjectInstanceLimiter : MonoBehaviour
 
 	public void AddInstance(GameObject g)
 	{
+		m_FruitList.Add(g);
+		if (m_FruitList.Count > m_MaxCount)
+		{
+			Object.Destroy(m_FruitList[0]);
+			m_FruitList.RemoveAt(0);
+		}
 	}
 }

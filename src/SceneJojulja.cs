@@ -68,7 +68,8 @@ public class SceneJojulja : MainComponent {
     {
         for (int i = levelTrs.Count; i > 0; i--)
         {
-            Destroy(levelTrs[currentLevelNum].gameObject);
+            if (levelTrs[i - 1] != null)
+                Destroy(levelTrs[i - 1].gameObject);
         }
     }
 
