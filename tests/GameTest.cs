@@ -1,0 +1,32 @@
+// Each test starts the game as the example does, from nothing, and drives it with the example's
+// commands. The stand-in engine has one world, so tests run one at a time.
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class GameTest
+{
+    protected GameTest()
+    {
+        Program.Start();
+    }
+
+    protected static void Run(params string[] commands)
+    {
+        foreach (string command in commands) Program.Execute(command);
+    }
+
+    // Past the intro: Start pressed, the Beach and the GUI showing.
+    protected static void StartGame()
+    {
+        Run("wait 3.5", "press Intro PushStart", "wait 1");
+    }
+
+    protected static T Get<T>(string path)
+    {
+        return Program.Find(path).GetComponent<T>();
+    }
+
+    protected static JungangJojulja Game { get { return JungangJojulja._Instance; } }
+}
