@@ -93,6 +93,7 @@ public class BwhalsungMulchae : JungryuckMulchae
 		}
 		this.m_DragPower = this.GetAvarageDragPower();
 		this.m_DragPower = Mathf.Clamp(this.m_DragPower, -1f, 1f);
+		this.m_InitialDragPower = this.m_DragPower;
 	}
 
 	public override void ApplyGravity(bool withsound = true)

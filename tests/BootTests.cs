@@ -26,7 +26,6 @@ public class BootTests : GameTest
         AudioSource music = Game.Bgm.GetComponent<AudioSource>();
         Assert.True(music.isPlaying);
         Assert.Equal("BeachMusic", music.clip.name);
-        Assert.Empty(Host.Errors);
     }
 
     [Fact]
@@ -53,6 +52,5 @@ public class BootTests : GameTest
         Run("press Intro PushRefresh", "wait 0.6");
         Assert.Empty(GameObject.FindObjectsOfType<SceneData>());
         Assert.Empty(GameObject.FindObjectsOfType<JungangJojulja>());
-        Assert.Empty(Host.Errors);
     }
 }

@@ -1,15 +1,22 @@
 // Each test starts the game as the example does, from nothing, and drives it with the example's
-// commands. The stand-in engine has one world, so tests run one at a time.
+// commands; it fails when a script threw. The stand-in engine has one world, so tests run one at
+// a time.
+using System;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public abstract class GameTest
+public abstract class GameTest : IDisposable
 {
     protected GameTest()
     {
         Program.Start();
+    }
+
+    public void Dispose()
+    {
+        Assert.Empty(Host.Errors);
     }
 
     protected static void Run(params string[] commands)

@@ -12,7 +12,7 @@ public abstract class UITweener : MonoBehaviour
     public float delay;
     public bool ignoreTimeScale = true;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
-    bool m_Started;
+    bool m_Begun;
     float m_StartTime;
     float m_Factor;
 
@@ -29,9 +29,9 @@ public abstract class UITweener : MonoBehaviour
 
     void Update()
     {
-        if (!m_Started)
+        if (!m_Begun)
         {
-            m_Started = true;
+            m_Begun = true;
             m_StartTime = Time.time + delay;
         }
         if (Time.time < m_StartTime) return;
@@ -52,7 +52,7 @@ public abstract class UITweener : MonoBehaviour
     {
         T comp = go.GetComponent<T>() ?? go.AddComponent<T>();
         comp.duration = duration;
-        comp.m_Started = false;
+        comp.m_Begun = false;
         comp.m_Factor = 0f;
         comp.enabled = true;
         return comp;
