@@ -46,7 +46,10 @@ public class BwhalsungMulchae : JungryuckMulchae
 			this.m_DragPower /= 1.05f;
 			float d = (double)this.m_DragPower <= 0.0 ? -1f : 1f;
 			base.transform.position = Vector3.MoveTowards(base.transform.position, base.transform.position + new Vector3(d * 4f, 0f, 0f), d * 10f * Time.deltaTime * this.m_DragPower);
-			this.OrderObject(ZLayer.Idle);
+			if (this.m_CanOrder)
+			{
+				this.OrderObject(ZLayer.Idle);
+			}
 		}
 		else
 		{

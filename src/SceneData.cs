@@ -1,6 +1,7 @@
 /*
  * Per-scene settings. Once the scene is active, they push the floor bounds, start camera position,
- * level number and music into the central controller and camera. Start applies them with the
+ * level number and music into the central controller and camera, and the other levels'
+ * characters go to the character tray while this level's come back. Start applies them with the
  * inspector's start side, and SceneJojulja calls SetSceneData again when it reactivates the level.
  * The ad lock is evaluated first, so the scene opens or locks before the camera switches.
  */
@@ -51,6 +52,8 @@ public class SceneData : MonoBehaviour {
         JungangJojulja._Instance.Bgm.ChangeBg(audioClip, audioVolume);
         bgGrp.gameObject.SetActive(true);
         JungangJojulja._Instance.m_Camera.SwitchLevel(0);
+        JungangJojulja._Instance.m_CharSelectionR.MoveCharacterToGUIAutomatic(levelNum);
+        JungangJojulja._Instance.m_CharSelectionR.MoveCharacterToGameAutomatic(levelNum);
     }
 
     public void InitAdLock()
