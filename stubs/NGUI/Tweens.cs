@@ -57,6 +57,17 @@ public abstract class UITweener : MonoBehaviour
         comp.enabled = true;
         return comp;
     }
+
+    // A tween of no duration is at its end at once.
+    protected static T Placed<T>(T comp) where T : UITweener
+    {
+        if (comp.duration <= 0f)
+        {
+            comp.Sample(1f, true);
+            comp.enabled = false;
+        }
+        return comp;
+    }
 }
 
 public class TweenPosition : UITweener
@@ -70,12 +81,7 @@ public class TweenPosition : UITweener
         TweenPosition comp = Begin<TweenPosition>(go, duration);
         comp.from = go.transform.localPosition;
         comp.to = pos;
-        if (duration <= 0f)
-        {
-            comp.Sample(1f, true);
-            comp.enabled = false;
-        }
-        return comp;
+        return Placed(comp);
     }
 }
 
@@ -90,12 +96,7 @@ public class TweenScale : UITweener
         TweenScale comp = Begin<TweenScale>(go, duration);
         comp.from = go.transform.localScale;
         comp.to = scale;
-        if (duration <= 0f)
-        {
-            comp.Sample(1f, true);
-            comp.enabled = false;
-        }
-        return comp;
+        return Placed(comp);
     }
 }
 
@@ -110,12 +111,7 @@ public class TweenRotation : UITweener
         TweenRotation comp = Begin<TweenRotation>(go, duration);
         comp.from = go.transform.localEulerAngles;
         comp.to = rot.eulerAngles;
-        if (duration <= 0f)
-        {
-            comp.Sample(1f, true);
-            comp.enabled = false;
-        }
-        return comp;
+        return Placed(comp);
     }
 }
 
