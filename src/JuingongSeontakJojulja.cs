@@ -278,7 +278,7 @@ public class JuingongSeontakJojulja : MonoBehaviour
     {
         for (int i = m_CharactersInGUI.Count - 1; i >= 0; i--)
         {
-            if (m_CharactersInGUI[i].isLocked) return;
+            if (m_CharactersInGUI[i].isLocked) continue;
             if (m_CharactersInGUI[i].m_Floor == levelNum)
             {
                 MoveCharactersToGame(m_CharactersInGUI[i], m_CharactersInGUI[i].lastPosition, true);
