@@ -21,6 +21,7 @@ public class BoardSnapperHolder : SnapperHolder
 		{
 			go.transform.SetParent(JungangJojulja._Instance.CharInitHolder);
 			go.GetComponent<Juingong>().SetAnimatorState("Board", false);
+			go.GetComponent<Juingong>().SetAnimationCurState("Idle");
 		}, 1f);
 	}
 }

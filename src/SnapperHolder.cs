@@ -116,6 +116,7 @@ public class SnapperHolder : BaneungMulchae
                 go.transform.SetParent(JungangJojulja._Instance.m_Camera.m_FloorObjects.transform);
                 go.EnableOrder(true);
                 _j.EnableGravity(true);
+                go.GetComponent<Juingong>().curSnapperHolder = null;
             }
         }
         else
