@@ -23,6 +23,7 @@ public class RabbitCharacter : Juingong
         if (!isOn)
         {
             isOn = true;
+            m_TimerToClose = 5f;
             TweenPosition.Begin(transform.gameObject, 0.3F, initPos + new Vector3(0F, 0.993F, 0F));
             JungangJojulja._Instance.m_Sounds.PlayOneShot(SoriJongryu.Rabbit);
 
@@ -58,8 +59,6 @@ public class RabbitCharacter : Juingong
             {
                 isOn = false;
                 TweenPosition.Begin(transform.gameObject, 0.3F, initPos + new Vector3(0F, 0.0F, 0F));
-                // The timer is refilled only here, after an automatic close, so a tap-to-close
-                // leaves the remaining time for the next opening.
                 m_TimerToClose = 5f;
             }
         }
