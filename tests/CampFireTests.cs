@@ -14,12 +14,7 @@ public class CampFireTests : GameTest
         return fire;
     }
 
-    static BakableFood Food(string name, float x)
-    {
-        BakableFood food = Scenes.Prop<ArmsUpMount>(Program.Find("Beach"), name, x, -3f).gameObject.AddComponent<BakableFood>();
-        food.m_BakedSprite = new Sprite { name = "baked" };
-        return food;
-    }
+    static string Look(string food) { return Get<SpriteRenderer>("Beach/" + food).sprite.name; }
 
     [Fact]
     public void ATapLightsTheFireWithSmokeAndLoopingMusicAndTheNextPutsItOut()
@@ -27,17 +22,16 @@ public class CampFireTests : GameTest
         StartGame();
         CampFire fire = Fire();
         Transform flames = fire.transform.Find("fireGrp");
+        ParticleSystem smoke = fire.transform.Find("smoke").GetComponent<ParticleSystem>();
         AudioSource music = fire.GetComponent<AudioSource>();
         Run("wait 0.1", "down @Beach/CampFire", "up", "wait 1");
         Assert.Equal(Vector3.one, flames.localScale);
-        Assert.True(fire.transform.Find("smoke").GetComponent<ParticleSystem>().isPlaying);
-        Assert.Equal("campfire", music.clip.name);
+        Assert.True(smoke.isPlaying && music.clip.name == "campfire");
         Run("wait 5");
         Assert.True(music.isPlaying && music.loop);
         Run("down @Beach/CampFire", "up", "wait 1");
         Assert.Equal(0.2f, flames.localScale.x, 4);
-        Assert.False(fire.transform.Find("smoke").GetComponent<ParticleSystem>().isPlaying);
-        Assert.False(music.isPlaying);
+        Assert.False(smoke.isPlaying || music.isPlaying);
     }
 
     [Fact]
@@ -45,14 +39,16 @@ public class CampFireTests : GameTest
     {
         StartGame();
         Fire();
-        BakableFood cold = Food("Cold", 8f), baked = Food("Baked", 9f);
+        float x = 7f;
+        foreach (string name in new[] { "Cold", "Baked" })
+            Scenes.Prop<ArmsUpMount>(Program.Find("Beach"), name, x++, -3f).gameObject.AddComponent<BakableFood>().m_BakedSprite = new Sprite { name = "baked" };
         Run("wait 0.1", "down @Beach/Cold", "move @Beach/CampFire", "up", "wait 4");
-        Assert.Equal("Cold", cold.GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("Cold", Look("Cold"));
         Run("down @Beach/Cold", "move 300 300", "up");
         Run("down @Beach/CampFire", "up", "down @Beach/Baked", "move @Beach/CampFire", "up", "wait 2.5");
-        Assert.Equal("Baked", baked.GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("Baked", Look("Baked"));
         Run("wait 0.6");
-        Assert.Equal("baked", baked.GetComponent<SpriteRenderer>().sprite.name);
-        Assert.Equal("Cold", cold.GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal("baked", Look("Baked"));
+        Assert.Equal("Cold", Look("Cold"));
     }
 }

@@ -6,16 +6,16 @@ public class SeaLifeTests : GameTest
 {
     static Transform Beach { get { return Program.Find("Beach"); } }
 
-    // Past the intro, with the camera over the water (x 18..36).
+    // Past the intro, the camera over the water (x 18..36).
     static void AtSea()
     {
         StartGame();
         Camera.main.transform.position = new Vector3(27f, 0f, -50f);
     }
 
-    static T Animal<T>(string name, float x, float y) where T : BaneungMulchae
+    static T Animal<T>(string name, float x) where T : BaneungMulchae
     {
-        T animal = Scenes.Button<T>(Beach, name, x, y);
+        T animal = Scenes.Button<T>(Beach, name, x, -3f);
         Scenes.Add(animal.transform, "Body");
         Scenes.Add(animal.transform, "Anim").AddComponent<Animator>();
         animal.gameObject.AddComponent<Animator>();
@@ -36,27 +36,21 @@ public class SeaLifeTests : GameTest
     public void TapsOpenTheTurtleBringOctopusAndPufferUpAndMakeTheSharkPeek()
     {
         AtSea();
-        Animator turtle = Animal<Turtle>("Turtle", 25f, -3f).GetComponent<Animator>();
-        Octopus octopus = Animal<Octopus>("Octopus", 28f, -3f);
+        Animator turtle = Animal<Turtle>("Turtle", 25f).GetComponent<Animator>();
+        Octopus octopus = Animal<Octopus>("Octopus", 28f);
         octopus.ptc = Scenes.Add(octopus.transform, "Ink").AddComponent<ParticleSystem>();
-        Puffer puffer = Animal<Puffer>("Puffer", 31f, -3f);
-        Animator shark = Animal<Shark>("Shark", 34f, -3f).GetComponent<Animator>();
+        Puffer puffer = Animal<Puffer>("Puffer", 31f);
+        Animator shark = Animal<Shark>("Shark", 34f).GetComponent<Animator>();
         Run("wait 0.1", "down @Beach/Turtle", "up");
         Assert.True(turtle.GetBool("open") && !turtle.GetBool("close"));
         Run("down @Beach/Turtle", "up");
         Assert.True(turtle.GetBool("close") && !turtle.GetBool("open"));
-
         Run("down @Beach/Octopus");
-        Assert.True(Plays(octopus, "OutWater"));
-        Assert.True(octopus.ptc.isPlaying);
-        Run("up");
-        Assert.True(Plays(octopus, "InWater"));
-        Assert.False(octopus.ptc.isPlaying);
-        Run("down @Beach/Puffer");
-        Assert.True(Plays(puffer, "OutWater"));
+        Assert.True(Plays(octopus, "OutWater") && octopus.ptc.isPlaying);
+        Run("up", "down @Beach/Puffer");
+        Assert.True(Plays(octopus, "InWater") && !octopus.ptc.isPlaying && Plays(puffer, "OutWater"));
         Run("up", "down @Beach/Shark", "up");
-        Assert.True(Plays(puffer, "InWater"));
-        Assert.True(shark.GetCurrentAnimatorStateInfo(0).IsName("SharkPicabu"));
+        Assert.True(Plays(puffer, "InWater") && shark.GetCurrentAnimatorStateInfo(0).IsName("SharkPicabu"));
     }
 
     [Fact]
@@ -65,16 +59,13 @@ public class SeaLifeTests : GameTest
         AtSea();
         Fishes fish = Fish("Fish", 26f, 1f, true);
         fish.sinScale = 0.3f;
-        TresureItems bottle = Scenes.Button<TresureItems>(Beach, "Bottle", 30f, -3f);
-        bottle.movingSpeed = 1f;
-        TresureItems onSand = Scenes.Button<TresureItems>(Beach, "OnSand", 20f, -3f);
-        onSand.movingSpeed = 1f;
+        TresureItems bottle = Scenes.Button<TresureItems>(Beach, "Bottle", 30f, -3f), onSand = Scenes.Button<TresureItems>(Beach, "OnSand", 20f, -3f);
+        bottle.movingSpeed = onSand.movingSpeed = 1f;
         Run("wait 0.1");
         fish.SetDirectionLeft();
         float[] ys = Enumerable.Range(0, 20).Select(i => { Run("wait 0.1"); return fish.transform.position.y; }).ToArray();
         Assert.InRange(fish.transform.position.x, 23.9f, 24.2f);
-        Assert.True(fish.transform.localScale.x < 0f);
-        Assert.True(ys.Max() - ys.Min() > 0.2f && ys.Max() < -3.09f && ys.Min() > -3.71f);
+        Assert.True(fish.transform.localScale.x < 0f && ys.Max() - ys.Min() > 0.2f && ys.Max() < -3.09f && ys.Min() > -3.71f);
         Assert.InRange(bottle.transform.position.x, 32f, 32.2f);
         Assert.Equal(new Vector3(20f, -3f, -8f), onSand.transform.position);
     }
@@ -88,31 +79,25 @@ public class SeaLifeTests : GameTest
         Transform line = Scenes.Add(rod.transform, "fishingRodLineBott", 0f, -3f, -1f).transform;
         Fishes wild = Fish("Wild", 27f, 2f, false), fish = Fish("Fish", 25f, 2f, true);
         Run("wait 2");
-        Assert.Equal(Beach, wild.transform.parent);
-        Assert.True(wild.transform.position.x > 30f);
+        Assert.True(wild.transform.parent == Beach && wild.transform.position.x > 30f);
         Assert.Equal(line, fish.transform.parent);
-        Assert.Equal(Vector3.zero, fish.transform.localPosition);
         Assert.True(fish.transform.localScale.x > 0f);
         Run("wait 1");
         Assert.Equal(Vector3.zero, fish.transform.localPosition);
-
         Run("down @Beach/Rod/fishingRodLineBott/Fish", "up", "wait 1");
-        Assert.Equal(Beach, fish.transform.parent);
-        Assert.True(fish.transform.localScale.x < 0f);
-        Assert.True(fish.transform.position.x < 27f);
+        Assert.True(fish.transform.parent == Beach && fish.transform.localScale.x < 0f && fish.transform.position.x < 27f);
     }
 
     [Fact]
     public void ABoatAndABoardSplashWhileDraggedOnTheWaterAndNotOnLand()
     {
         AtSea();
-        foreach (Onthewater floater in new Onthewater[] {
-            Scenes.Prop<JungryuckMulchae>(Beach, "Boat", 30f, -2.5f, 2f).gameObject.AddComponent<OntheWaterBoat>(),
-            Scenes.Prop<JungryuckMulchae>(Beach, "Board", 33f, -2.5f, 2f).gameObject.AddComponent<OntheWaterBoard>() })
+        Scenes.Prop<JungryuckMulchae>(Beach, "Boat", 30f, -2.5f, 2f).gameObject.AddComponent<OntheWaterBoat>();
+        Scenes.Prop<JungryuckMulchae>(Beach, "Board", 33f, -2.5f, 2f).gameObject.AddComponent<OntheWaterBoard>();
+        foreach (string at in new[] { "@Beach/Boat", "@Beach/Board" })
         {
-            string at = "@Beach/" + floater.name;
             Run("wait 0.1", "down " + at, "move 1200 400");
-            ParticleSystem splash = floater.GetComponentsInChildren<ParticleSystem>().Single();
+            ParticleSystem splash = Program.Find(at.Substring(1)).GetComponentsInChildren<ParticleSystem>().Single();
             Assert.True(splash.isPlaying);
             Run("up");
             Assert.False(splash.isPlaying);

@@ -6,14 +6,9 @@ public class TogglesTests : GameTest
 {
     static Transform Beach { get { return Program.Find("Beach"); } }
 
-    static GameObject Child(Component parent, string name, bool active)
-    {
-        GameObject child = Scenes.Sprite(parent.transform, name);
-        child.SetActive(active);
-        return child;
-    }
+    static void Child(Component parent, string name, bool active) { Scenes.Sprite(parent.transform, name).SetActive(active); }
 
-    static bool On(string path) { return Program.Find(path).gameObject.activeSelf; }
+    static bool On(string path) { return Program.Find("Beach/" + path).gameObject.activeSelf; }
 
     [Fact]
     public void TheLampCandleAndNoteToggleTheirChildrenWithTheirSounds()
@@ -25,20 +20,15 @@ public class TogglesTests : GameTest
         Child(Scenes.Button<Candle>(Beach, "Candle", 12f, -2f), "fire", false);
         Child(Scenes.Button<SchedularNote>(Beach, "Note", 14f, -2f), "drawEasel", false);
         AudioSource sounds = Game.m_Sounds.GetComponent<AudioSource>();
-        Run("wait 0.1");
-        sounds.PlayedShots.Clear();
-        Run("down @Beach/Lamp", "up");
-        Assert.True(On("Beach/Lamp/LampOn") && !On("Beach/Lamp/LampOff"));
-        Run("down @Beach/Lamp", "up");
-        Assert.True(!On("Beach/Lamp/LampOn") && On("Beach/Lamp/LampOff"));
-        Run("down @Beach/Candle", "up");
-        Assert.True(On("Beach/Candle/fire"));
+        Run("wait 0.1", "down @Beach/Lamp", "up");
+        Assert.True(On("Lamp/LampOn") && !On("Lamp/LampOff"));
+        Run("down @Beach/Lamp", "up", "down @Beach/Candle", "up");
+        Assert.True(!On("Lamp/LampOn") && On("Lamp/LampOff") && On("Candle/fire"));
         Run("down @Beach/Candle", "up", "down @Beach/Note", "up");
-        Assert.True(On("Beach/Candle/fire") && On("Beach/Note/drawEasel"));
+        Assert.True(On("Candle/fire") && On("Note/drawEasel"));
         Run("down @Beach/Note", "up");
-        Assert.False(On("Beach/Note/drawEasel"));
-        Assert.Equal(new[] { "LightClick", "LightClick", "ReserVationPaper", "ReserVationPaper" },
-            sounds.PlayedShots.Select(s => s.name));
+        Assert.False(On("Note/drawEasel"));
+        Assert.Equal(new[] { "LightClick", "LightClick", "ReserVationPaper", "ReserVationPaper" }, sounds.PlayedShots.Select(s => s.name));
     }
 
     [Fact]

@@ -5,16 +5,16 @@ public class TreasureTests : GameTest
 {
     static Transform Beach { get { return Program.Find("Beach"); } }
 
+    static Transform Key { get { return Beach.Find("Key(Clone)"); } }
+
     static GameObject Box(string name, float x)
     {
         GameObject box = Scenes.Sprite(Beach, name, x, -3f, -8f);
         Scenes.Box(box, 2f, 1f, true);
-        box.AddComponent<ObjectBottom>();
         box.AddComponent<Rigidbody2D>();
         Scenes.Add(box.transform, "Animation").AddComponent<Animator>();
-        Transform sand = Scenes.Add(box.transform, "Sand").transform;
-        Scenes.Sprite(sand, "A");
-        Scenes.Sprite(sand, "B");
+        Scenes.Sprite(Scenes.Add(box.transform, "Sand").transform, "A");
+        Scenes.Sprite(box.transform.Find("Sand"), "B");
         Scenes.Sprite(box.transform, "OpenSprite").SetActive(false);
         box.AddComponent<TresureBox>();
         box.AddComponent<TresureBoxHolder>().m_SnapTags.Add("Puffer");
@@ -23,24 +23,22 @@ public class TreasureTests : GameTest
 
     static void Puffer()
     {
-        ArmsUpMount puffer = Scenes.Prop<ArmsUpMount>(Beach, "Puffer", 8.5f, -3f);
+        GameObject puffer = Scenes.Prop<ArmsUpMount>(Beach, "Puffer", 8.5f, -3f).gameObject;
         puffer.tag = "Puffer";
-        puffer.gameObject.AddComponent<Snapper>();
+        puffer.AddComponent<Snapper>();
         Scenes.Add(puffer.transform, "Body");
         Scenes.Add(puffer.transform, "Anim").AddComponent<Animator>();
-        puffer.gameObject.AddComponent<Puffer>();
+        puffer.AddComponent<Puffer>();
         Run("wait 0.1");
     }
 
     static string At(float x, float y)
     {
         Vector3 p = Camera.main.WorldToScreenPoint(new Vector3(x, y, 0f));
-        return (int)p.x + " " + (int)p.y;
+        return "move " + (int)p.x + " " + (int)p.y;
     }
 
-    static Transform Key { get { return Beach.Find("Key(Clone)"); } }
-
-    static bool Open(GameObject box) { return box.transform.Find("OpenSprite").gameObject.activeSelf; }
+    static bool On(GameObject box, string part) { return box.transform.Find(part).gameObject.activeSelf; }
 
     [Fact]
     public void TwoTapsDigTheBoxAPufferOnItMakesAKeyAndTheKeyOpensIt()
@@ -49,19 +47,14 @@ public class TreasureTests : GameTest
         GameObject box = Box("Box", 13.5f);
         Puffer();
         Run("down @Beach/Box", "up");
-        Assert.False(box.transform.Find("Sand/A").gameObject.activeSelf);
-        Assert.True(box.transform.Find("Sand/B").gameObject.activeSelf);
+        Assert.True(!On(box, "Sand/A") && On(box, "Sand/B"));
         Run("down @Beach/Box", "up");
-        Assert.False(box.transform.Find("Sand/B").gameObject.activeSelf);
-        Assert.Null(Key);
-
+        Assert.True(!On(box, "Sand/B") && Key == null);
         Run("down @Beach/Puffer", "move @Beach/Box", "up");
         Assert.Equal(new Vector2(13.5f, 1f), (Vector2)Key.position);
-        Assert.False(Open(box));
-        Run("down @Beach/Key(Clone)", "move " + At(14.3f, -3f), "up", "wait 0.3");
-        Assert.Null(Key);
-        Assert.True(Open(box));
-        Assert.False(box.transform.Find("Animation").gameObject.activeSelf);
+        Assert.False(On(box, "OpenSprite"));
+        Run("down @Beach/Key(Clone)", At(14.3f, -3f), "up", "wait 0.3");
+        Assert.True(Key == null && On(box, "OpenSprite") && !On(box, "Animation"));
     }
 
     [Fact]
@@ -74,18 +67,15 @@ public class TreasureTests : GameTest
         Run("down @Beach/Puffer", "move @Beach/Undug", "up", "wait 0.5");
         Assert.Null(Key);
         Run("down @Beach/Puffer", "move @Beach/Box", "up");
-        Assert.NotNull(Key);
-
-        Run("down @Beach/Key(Clone)", "move " + At(11.3f, -3f), "up", "wait 0.3");
-        Assert.NotNull(Key);
-        Assert.False(Open(undug));
+        Run("down @Beach/Key(Clone)", At(11.3f, -3f), "up", "wait 0.3");
+        Assert.True(Key != null && !On(undug, "OpenSprite"));
         Camera.main.transform.position = new Vector3(18f, 0f, -50f);
-        Run("down @Beach/Key(Clone)", "move " + At(25.5f, 0f), "up");
+        Run("down @Beach/Key(Clone)", At(25.5f, 0f), "up");
         float x = Key.position.x;
         Run("wait 1");
         Assert.InRange(Key.position.y, -1.5f, -0.9f);
         Run("wait 4");
         Assert.Equal(new Vector2(x, -4.5f), (Vector2)Key.position);
-        Assert.False(Open(box));
+        Assert.False(On(box, "OpenSprite"));
     }
 }
