@@ -64,7 +64,7 @@ public class Timer : Singleton<Timer> {
 			{
                 m_CurrentlyUnlockedWithAds = false;
 				TimerOff();
-				JungangJojulja._Instance.LockScene();
+				JungangJojulja._Instance.sceneJojulja.InitLevelAdLock();
 			}
 			m_SecondsTimer = 0f;
 		}

@@ -14,6 +14,14 @@ public class AdsTests : GameTest
         finally { ready.SetValue(null, false); }
     }
 
+    const string Reward = "press Game/GameManager ShowRewardOpenScene", ToRestaurant = "down @Beach/SignToRestaurant";
+
+    static void Expire()
+    {
+        PlayerPrefs.SetString("AdsTimer", DateTime.Now.AddMinutes(-16).ToString());
+        Run("wait 1.1");
+    }
+
     static Juingong Kid(string name, float x, int number)
     {
         Juingong kid = Scenes.Character(Program.Find("Beach"), name, x, -3f, 0);
@@ -49,17 +57,22 @@ public class AdsTests : GameTest
     {
         StartGame();
         Timer timer = Get<Timer>("Game/GameManager/GUI/Timer");
-        WithAd("press Game/GameManager ShowRewardOpenScene");
+        WithAd(Reward);
         Assert.False(timer.m_CurrentlyUnlockedWithAds);
-        Run("down @Beach/SignToRestaurant", "up", "wait 2.1", "press Game/GameManager ShowRewardOpenScene");
+        Run(ToRestaurant, "up", "wait 2.1", Reward);
         Assert.True(Game.lockScreen.activeSelf);
-        WithAd("press Game/GameManager ShowRewardOpenScene", "wait 1.1");
+        WithAd(Reward, "wait 1.1");
         Assert.False(Game.lockScreen.activeSelf || Game.m_Camera.curSceneLocked);
         Assert.StartsWith("14:5", timer.timeText.text);
-        PlayerPrefs.SetString("AdsTimer", DateTime.Now.AddMinutes(-16).ToString());
-        Run("wait 1.1");
-        Assert.True(Game.lockScreen.activeSelf && Game.m_Camera.curSceneLocked);
-        Assert.False(timer.m_CurrentlyUnlockedWithAds);
+        Expire();
+        Assert.True(Game.lockScreen.activeSelf && Game.m_Camera.curSceneLocked && !timer.m_CurrentlyUnlockedWithAds);
+
+        WithAd(Reward);
+        Run("down @Restaurant/SignToBeach", "up", "wait 2.1");
+        Expire();
+        Assert.False(Game.m_Camera.curSceneLocked || timer.m_CurrentlyUnlockedWithAds);
+        Run(ToRestaurant, "up", "wait 2.1");
+        Assert.True(Game.lockScreen.activeSelf);
     }
 
     [Fact]
@@ -72,7 +85,7 @@ public class AdsTests : GameTest
         Assert.NotNull(first);
         Run("press Game/GameManager/Weather PushButton", "wait 0.1", "press Game/GameManager/Weather PushButton", "wait 1.5");
         Assert.Same(first, Interstitial);
-        Run("down @Beach/SignToRestaurant", "up", "wait 2.1");
+        Run(ToRestaurant, "up", "wait 2.1");
         object second = Interstitial;
         Assert.NotSame(first, second);
         Run("press Game/GameManager/Weather PushButton");

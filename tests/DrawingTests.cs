@@ -4,10 +4,10 @@ using Xunit;
 
 public class DrawingTests : GameTest
 {
-    static string At(float x, float y)
+    static void Drag(float from, float to, float y)
     {
-        Vector3 p = Camera.main.WorldToScreenPoint(new Vector3(x, y, 0f));
-        return (int)p.x + " " + (int)p.y;
+        Vector3 a = Camera.main.WorldToScreenPoint(new Vector3(from, y, 0f)), b = Camera.main.WorldToScreenPoint(new Vector3(to, y, 0f));
+        Run("down " + (int)a.x + " " + (int)a.y, "move " + (int)b.x + " " + (int)b.y, "up");
     }
 
     [Fact]
@@ -23,7 +23,7 @@ public class DrawingTests : GameTest
         Scenes.Button<EaselSelectColor>(colours, "Blue", 1f, -2f).curColor = Color.blue;
 
         Run("wait 0.1", "down @Beach/Easel/Colours/Yellow", "up");
-        Run("down " + At(10f, 0f), "move " + At(12f, 0f), "up");
+        Drag(10f, 12f, 0f);
         SpriteRenderer[] yellow = paper.GetComponentsInChildren<SpriteRenderer>();
         Assert.True(yellow.Length > 50 && yellow.All(d => d.color == Color.yellow));
         float[] xs = yellow.Select(d => d.transform.position.x).OrderBy(x => x).ToArray();
@@ -31,12 +31,12 @@ public class DrawingTests : GameTest
         Assert.True(xs.Zip(xs.Skip(1), (a, b) => b - a).Max() < 0.05f);
 
         Run("down @Beach/Easel/Colours/Blue", "up");
-        Run("down " + At(10f, 1f), "move " + At(12f, 1f), "up");
+        Drag(10f, 12f, 1f);
         SpriteRenderer[] dots = paper.GetComponentsInChildren<SpriteRenderer>();
         Assert.True(dots.Except(yellow).All(d => d.color == Color.blue && Mathf.Abs(d.transform.position.y - 1f) < 0.01f));
         Assert.True(dots.Length > yellow.Length + 50);
 
-        Run("down " + At(14f, 3f), "move " + At(16f, 3f), "up");
+        Drag(14f, 16f, 3f);
         Assert.Equal(dots.Length, paper.GetComponentsInChildren<SpriteRenderer>().Length);
     }
 }

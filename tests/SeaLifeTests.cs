@@ -40,7 +40,7 @@ public class SeaLifeTests : GameTest
         Octopus octopus = Animal<Octopus>("Octopus", 28f);
         octopus.ptc = Scenes.Add(octopus.transform, "Ink").AddComponent<ParticleSystem>();
         Puffer puffer = Animal<Puffer>("Puffer", 31f);
-        Animator shark = Animal<Shark>("Shark", 34f).GetComponent<Animator>();
+        Shark shark = Animal<Shark>("Shark", 34f);
         Run("wait 0.1", "down @Beach/Turtle", "up");
         Assert.True(turtle.GetBool("open") && !turtle.GetBool("close"));
         Run("down @Beach/Turtle", "up");
@@ -50,7 +50,7 @@ public class SeaLifeTests : GameTest
         Run("up", "down @Beach/Puffer");
         Assert.True(Plays(octopus, "InWater") && !octopus.ptc.isPlaying && Plays(puffer, "OutWater"));
         Run("up", "down @Beach/Shark", "up");
-        Assert.True(Plays(puffer, "InWater") && shark.GetCurrentAnimatorStateInfo(0).IsName("SharkPicabu"));
+        Assert.True(Plays(puffer, "InWater") && shark.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("SharkPicabu"));
     }
 
     [Fact]
@@ -80,8 +80,7 @@ public class SeaLifeTests : GameTest
         Fishes wild = Fish("Wild", 27f, 2f, false), fish = Fish("Fish", 25f, 2f, true);
         Run("wait 2");
         Assert.True(wild.transform.parent == Beach && wild.transform.position.x > 30f);
-        Assert.Equal(line, fish.transform.parent);
-        Assert.True(fish.transform.localScale.x > 0f);
+        Assert.True(fish.transform.parent == line && fish.transform.localScale.x > 0f);
         Run("wait 1");
         Assert.Equal(Vector3.zero, fish.transform.localPosition);
         Run("down @Beach/Rod/fishingRodLineBott/Fish", "up", "wait 1");

@@ -38,8 +38,7 @@ public class WeatherTests : GameTest
     {
         StartGame();
         Transform skies = Program.Find("Beach/BGSkyGroup");
-        GameObject sky = Scenes.Sprite(skies, "FarSky");
-        sky.AddComponent<BackgroundBlending>().m_Backgrounds = new[] { "Day", "Sunset", "Night" }.Select(n => new Sprite { name = n }).ToArray();
+        Scenes.Sprite(skies, "FarSky").AddComponent<BackgroundBlending>().m_Backgrounds = new[] { "Day", "Sunset", "Night" }.Select(n => new Sprite { name = n }).ToArray();
         foreach (string[] m in new[] { new[] { "ToNight", "Night" }, new[] { "ToSunSet", "Sunset" }, new[] { "ToDayTime", "Day" } })
         {
             Run(Weather + m[0]);
