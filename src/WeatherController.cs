@@ -46,13 +46,15 @@ public class WeatherController : MonoBehaviour
 
     public void OpenButton()              // 버튼을 엽니다.
     {
+        // In ad mode 0 an ad routine is requested on every open call, including one that the
+        // animation check below then ignores.
+        if(JungangJojulja._Instance.localData.GetAdsMode() == 0)    // 애드몹의 보여주는 모드가 켜진 상황에서
+        {
+            AdmobJojulja.Instance.ShowAdRoutine();
+        }
+
         if (!weatherButtonAniming)    // 현재 버튼이 애니메이션 중 일때 여러번 눌리는 현상을 방지합니다.
         {
-            if(JungangJojulja._Instance.localData.GetAdsMode() == 0)    // 애드몹의 보여주는 모드가 켜진 상황에서
-            {
-                AdmobJojulja.Instance.ShowAdRoutine();
-            }
-
             // isOpen changes only when a slide actually starts, so an ignored press leaves the
             // menu state unchanged.
             isOpen = true;

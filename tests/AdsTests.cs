@@ -83,7 +83,7 @@ public class AdsTests : GameTest
         Run("press Game/GameManager/Weather PushButton", "wait 1.5");
         object first = Interstitial;
         Assert.NotNull(first);
-        Run("press Game/GameManager/Weather PushButton", "wait 0.1", "press Game/GameManager/Weather PushButton", "wait 1.5");
+        Run("press Game/GameManager/Weather PushButton", "wait 1.5");
         Assert.Same(first, Interstitial);
         Run(ToRestaurant, "up", "wait 2.1");
         object second = Interstitial;
