@@ -122,9 +122,10 @@ namespace UnityEngine
                 mb.m_Started = true;
                 Send(mb, "Start");
             }
+            // As in Unity, the physics step sends its trigger messages before Update.
+            Physics2D.StepTriggers();
             Call("Update");
             RunCoroutines(false);
-            Physics2D.StepTriggers();
             Call("LateUpdate");
             RunCoroutines(true);
             foreach (KeyValuePair<Object, float> d in s_Destroys.Where(d => d.Value <= Time.time + 1e-5f).ToList())
