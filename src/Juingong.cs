@@ -530,6 +530,7 @@ public class Juingong : BwhalsungMulchae
 
 	private IEnumerator EatParticles(Color c)
 	{
+		m_MouthParticle.startColor = c;
 		m_MouthParticle.Play();
 		yield return new WaitForSeconds(1f);
 		m_MouthParticle.Stop();

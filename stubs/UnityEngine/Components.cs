@@ -73,6 +73,7 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         public bool isPlaying { get; private set; }
+        public Color startColor { get; set; } = Color.white;
 
         public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }

@@ -1,0 +1,120 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Props for the kitchen jobs, built on the Beach level; shared by the eating, drinks and kitchen tests.
+static class Kit
+{
+    public const string Mouth = "@Beach/Boy/Body/Spine1/Spine2/Head/Mouth";
+
+    public static Transform Beach { get { return Program.Find("Beach"); } }
+
+    public static List<AudioClip> Shots { get { return JungangJojulja._Instance.m_Sounds.GetComponent<AudioSource>().PlayedShots; } }
+
+    public static string Sounds() { return string.Join(" ", Shots.Select(s => s.name)); }
+
+    // The screen point of a world point, for "down" and "move".
+    public static string At(float x, float y)
+    {
+        Vector3 p = Camera.main.WorldToScreenPoint(new Vector3(x, y, 0f));
+        return System.FormattableString.Invariant($" {p.x} {p.y}");
+    }
+
+    // A sprite with a box standing on its position and a bottom, for the components added next.
+    public static GameObject Piece(Transform parent, string name, float x, float y, float w = 0.6f, float h = 0.5f)
+    {
+        GameObject go = Scenes.Sprite(parent, name, x, y, -8f);
+        Scenes.Box(go, w, h, false, h / 2f);
+        go.AddComponent<ObjectBottom>();
+        return go;
+    }
+
+    public static T Prop<T>(string name, float x, string tag = "Untagged") where T : JungryuckMulchae
+    {
+        T prop = Scenes.Prop<T>(Beach, name, x, -3f, 0.6f, 0.5f);
+        prop.tag = tag;
+        return prop;
+    }
+
+    public static bool Active(Transform t, string child) { return t.Find(child).gameObject.activeSelf; }
+}
+
+public class EatingTests : GameTest
+{
+    static Juingong Boy { get { return Get<Juingong>("Beach/Boy"); } }
+
+    static bool Shows(string expression) { return Boy.m_EmotionsPlayer.GetCurrentAnimatorStateInfo(0).IsName(expression); }
+
+    [Fact]
+    public void FoodReleasedAtTheMouthIsEatenWithParticlesOfItsColour()
+    {
+        StartGame();
+        ArmsUpMount apple = Kit.Prop<ArmsUpMount>("Apple", 10f, "Food");
+        Color red = new Color(1f, 0f, 0f);
+        apple.gameObject.AddComponent<ObjectColor>().m_Color = red;
+        Run("wait 0.1", "down @Beach/Apple", "move " + Kit.Mouth);
+        Assert.True(Shows("Open"));
+        Run("up", "wait 0.5");
+        Assert.True(apple == null);
+        Assert.True(Shows("Eat"));
+        Assert.True(Boy.m_MouthParticle.isPlaying);
+        Assert.Equal(red, Boy.m_MouthParticle.startColor);
+        Assert.Contains("EatB", Kit.Sounds());
+
+        ArmsUpMount bun = Kit.Prop<ArmsUpMount>("Bun", 10f, "Food");
+        Run("wait 1", "down @Beach/Bun", "move " + Kit.Mouth, "up", "wait 0.5");
+        Assert.True(bun == null);
+        Assert.Equal(new Color(0.4941176f, 0.4117647f, 0.1411765f), Boy.m_MouthParticle.startColor);
+    }
+
+    [Fact]
+    public void FoodTakenAwayOrRefusedIsNotEatenAndARefusalMakesTheCharacterMad()
+    {
+        StartGame();
+        ArmsUpMount apple = Kit.Prop<ArmsUpMount>("Apple", 10f, "Food");
+        ArmsUpMount pepper = Kit.Prop<ArmsUpMount>("Pepper", 13f, "Food");
+        CanEatFood rule = pepper.gameObject.AddComponent<CanEatFood>();
+        rule.m_CharactersWontEat.Add(Boy);
+        Run("wait 0.1", "down @Beach/Apple", "move " + Kit.Mouth, "move" + Kit.At(10f, 0f), "up", "wait 1");
+        Assert.True(apple != null);
+        Assert.True(Shows("Neutral"));
+
+        Vector3 mouth = Camera.main.WorldToScreenPoint(Program.Find(Kit.Mouth.Substring(1)).GetComponent<Collider2D>().bounds.center);
+        Run("down @Beach/Pepper");
+        Input.SetMouse(new Vector3(mouth.x, mouth.y, 0f), true);
+        Run("wait 0.03");
+        Assert.True(Shows("Mad"));
+        Run("up", "wait 1");
+        Assert.True(pepper != null);
+        Assert.Equal(-2f, pepper.transform.position.y, 3);
+
+        rule.m_CharactersWontEat.Clear();
+        rule.m_Eatable = false;
+        Run("down @Beach/Pepper", "move " + Kit.Mouth, "up", "wait 1");
+        Assert.True(pepper != null);
+        rule.m_Eatable = true;
+        Run("down @Beach/Pepper", "move " + Kit.Mouth, "up", "wait 1");
+        Assert.True(pepper == null);
+    }
+
+    [Fact]
+    public void TheFoodOnAHeldDishIsEatenAndTheDishGoesBack()
+    {
+        StartGame();
+        GameObject plate = Kit.Piece(Kit.Beach, "Plate", 10f, -3f, 1f, 0.3f);
+        plate.tag = "Food";
+        plate.AddComponent<Dishes>().m_Type = MountType.Hat;
+        plate.AddComponent<Rigidbody2D>();
+        plate.AddComponent<DishesHolder>();
+        plate.AddComponent<ObjectColor>().m_Color = Color.blue;
+        GameObject pie = Scenes.Sprite(Scenes.Add(plate.transform, "foods").transform, "Pie");
+        Run("wait 0.1", "down @Beach/Plate", "move " + Kit.Mouth, "up", "wait 0.2");
+        Assert.True(pie == null);
+        Assert.Contains("EatA", Kit.Sounds());
+        Run("wait 0.3");
+        Assert.True(plate.transform.position == new Vector3(10f, -3f, -8f));
+        Assert.True(Shows("Eat"));
+        Assert.Equal(Color.blue, Boy.m_MouthParticle.startColor);
+    }
+}
