@@ -274,7 +274,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (t.Assembly == engine || (f.IsPublic && (f.Attributes & FieldAttributes.NotSerialized) == 0 && Serializable(f.FieldType)))
+                    if (t.Assembly == engine || (f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute), false) && Serializable(f.FieldType)))
                         f.SetValue(to, CopyValue(f.GetValue(from), map));
                 }
             }
@@ -285,7 +285,7 @@ namespace UnityEngine
             if (type.IsArray) return Serializable(type.GetElementType());
             if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) return Serializable(type.GetGenericArguments()[0]);
             return type.IsPrimitive || type.IsEnum || type == typeof(string) || typeof(Object).IsAssignableFrom(type)
-                || type.Namespace == "UnityEngine" || (type.Attributes & TypeAttributes.Serializable) != 0 && !typeof(Delegate).IsAssignableFrom(type) && !type.IsGenericType;
+                || type.Namespace == "UnityEngine" || type.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(type) && !type.IsGenericType;
         }
 
         static object CopyValue(object value, Dictionary<Object, Object> map)
