@@ -12,8 +12,6 @@ public class DragAndDropTests : GameTest
         return ball;
     }
 
-    static List<AudioClip> Shots { get { return Game.m_Sounds.GetComponent<AudioSource>().PlayedShots; } }
-
     [Fact]
     public void ThePressedPropFollowsInFrontThenFallsOntoTheGroundWithTheDropSound()
     {

@@ -29,7 +29,7 @@ public class DrinksTests : GameTest
     // A coffee machine with its top, three beans, buttons A and B, and a cup in holder A only.
     static CoffeeMachine Machine()
     {
-        GameObject machine = Scenes.Add(Kit.Beach, "Machine", 12f, 0f, -8f);
+        GameObject machine = Scenes.Add(Beach, "Machine", 12f, 0f, -8f);
         CoffeeMachine m = machine.AddComponent<CoffeeMachine>();
         m.milkCoffee = new Sprite { name = "milk" };
         m.blackCoffee = new Sprite { name = "black" };
@@ -58,16 +58,16 @@ public class DrinksTests : GameTest
         StartGame();
         Transform juice = JuiceCup("Juice", 10f);
         juice.localScale = Vector3.one;
-        CoffeeCup coffee = CoffeeCup(Kit.Beach, "Mug", 13f, -3f);
+        CoffeeCup coffee = CoffeeCup(Beach, "Mug", 13f, -3f);
         Run("wait 0.1");
         coffee.FillUpComplete();
         Run("wait 0.5", "down @Beach/Juice", "move " + Kit.Mouth, "wait 0.3");
-        Assert.Equal("Drink", Kit.Sounds());
+        Assert.Equal("Drink", Sounds());
         Assert.InRange(juice.localScale.y, 0.5f, 0.9f);
         Run("up", "wait 1");
-        Kit.Shots.Clear();
+        Shots.Clear();
         Run("down @Beach/Mug", "move " + Kit.Mouth, "wait 0.3");
-        Assert.Equal("Drink", Kit.Sounds());
+        Assert.Equal("Drink", Sounds());
         Assert.InRange(Level(coffee), -0.35f, 0f);
         Run("wait 2");
         Assert.Equal(-0.4f, Level(coffee), 1);
@@ -79,18 +79,18 @@ public class DrinksTests : GameTest
     {
         StartGame();
         Transform liquid = JuiceCup("Cup", 10f);
-        JungryuckMulchae bottle = Scenes.Prop<JungryuckMulchae>(Kit.Beach, "Bottle", 13f, -3f, 0.4f, 1f);
+        JungryuckMulchae bottle = Scenes.Prop<JungryuckMulchae>(Beach, "Bottle", 13f, -3f, 0.4f, 1f);
         Color orange = new Color(1f, 0.5f, 0f);
         bottle.gameObject.AddComponent<JuiceBottle>().liquidColor = orange;
         Scenes.Sprite(bottle.transform, "juiceLiquid");
-        Run("wait 0.1", "down @Beach/Bottle", "move" + Kit.At(10f, -2.3f), "wait 1");
+        Run("wait 0.1", "down @Beach/Bottle", "move" + At(10f, -2.3f), "wait 1");
         Assert.Equal(40f, bottle.transform.localEulerAngles.z, 0);
-        Assert.Equal("WaterPouring", Kit.Sounds());
+        Assert.Equal("WaterPouring", Sounds());
         Assert.InRange(liquid.localScale.y, 0.5f, 1f);
         Assert.Equal(orange.ToString(), liquid.Find("liquid").GetComponent<SpriteRenderer>().color.ToString());
 
         float filled = liquid.localScale.y;
-        Run("move" + Kit.At(10f, 1f), "wait 1");
+        Run("move" + At(10f, 1f), "wait 1");
         Assert.Equal(0f, bottle.transform.localEulerAngles.z, 0);
         Assert.Equal(filled, liquid.localScale.y);
         Run("up");
@@ -115,15 +115,15 @@ public class DrinksTests : GameTest
         Assert.Equal("oo-", Beans());
         Assert.Equal(0.15f, Level(cup), 3);
         Assert.Equal("milk", cup.transform.Find("liquid").GetComponent<SpriteRenderer>().sprite.name);
-        Assert.Equal("CoffeeMachine WaterPouring", Kit.Sounds());
+        Assert.Equal("CoffeeMachine WaterPouring", Sounds());
         Run("down @Beach/Machine/ButtonA", "up", "down @Beach/Machine/ButtonA", "up");
         Assert.Equal("---", Beans());
-        Kit.Shots.Clear();
+        Shots.Clear();
         Run("down @Beach/Machine/ButtonA", "up");
-        Assert.Empty(Kit.Shots);
+        Assert.Empty(Shots);
 
-        Scenes.Prop<JungryuckMulchae>(Kit.Beach, "Pack", 8f, -3f).gameObject.AddComponent<CoffeeBeanPack>();
-        Run("wait 0.1", "down @Beach/Pack", "move" + Kit.At(8f, 0f), "up", "wait 0.5");
+        Scenes.Prop<JungryuckMulchae>(Beach, "Pack", 8f, -3f).gameObject.AddComponent<CoffeeBeanPack>();
+        Run("wait 0.1", "down @Beach/Pack", "move" + At(8f, 0f), "up", "wait 0.5");
         Assert.Equal("---", Beans());
         Run("down @Beach/Pack", "move @Beach/Machine/coffeeBeanTop", "up");
         Assert.Equal("ooo", Beans());
@@ -137,15 +137,15 @@ public class DrinksTests : GameTest
     public void TheWhippingCanTopsAFilledCupWithItsCreamButNotAnEmptyOne()
     {
         StartGame();
-        CoffeeCup empty = CoffeeCup(Kit.Beach, "Mug", 4f, -3f);
+        CoffeeCup empty = CoffeeCup(Beach, "Mug", 4f, -3f);
         Machine();
         Run("down @Beach/Machine/ButtonA", "up");
         CoffeeCup full = Get<CoffeeCup>("Beach/Machine/holderA/Cup");
         Color cream = new Color(1f, 1f, 0.5f);
-        Scenes.Prop<JungryuckMulchae>(Kit.Beach, "Can", 8f, -3f, 0.3f, 0.8f).gameObject.AddComponent<CoffeeWhipping>().color = cream;
-        Run("wait 0.1", "down @Beach/Can", "move" + Kit.At(4f, -2.45f), "wait 0.3");
+        Scenes.Prop<JungryuckMulchae>(Beach, "Can", 8f, -3f, 0.3f, 0.8f).gameObject.AddComponent<CoffeeWhipping>().color = cream;
+        Run("wait 0.1", "down @Beach/Can", "move" + At(4f, -2.45f), "wait 0.3");
         Assert.False(Kit.Active(empty.transform, "whipping"));
-        Run("move" + Kit.At(11f, -0.75f), "wait 0.3");
+        Run("move" + At(11f, -0.75f), "wait 0.3");
         Assert.True(Kit.Active(full.transform, "whipping"));
         Assert.Equal(cream, full.transform.Find("whipping").GetComponent<SpriteRenderer>().color);
         Run("up");

@@ -8,19 +8,6 @@ static class Kit
 {
     public const string Mouth = "@Beach/Boy/Body/Spine1/Spine2/Head/Mouth";
 
-    public static Transform Beach { get { return Program.Find("Beach"); } }
-
-    public static List<AudioClip> Shots { get { return JungangJojulja._Instance.m_Sounds.GetComponent<AudioSource>().PlayedShots; } }
-
-    public static string Sounds() { return string.Join(" ", Shots.Select(s => s.name)); }
-
-    // The screen point of a world point, for "down" and "move".
-    public static string At(float x, float y)
-    {
-        Vector3 p = Camera.main.WorldToScreenPoint(new Vector3(x, y, 0f));
-        return System.FormattableString.Invariant($" {p.x} {p.y}");
-    }
-
     // A sprite with a box standing on its position and a bottom, for the components added next.
     public static GameObject Piece(Transform parent, string name, float x, float y, float w = 0.6f, float h = 0.5f)
     {
@@ -32,7 +19,7 @@ static class Kit
 
     public static T Prop<T>(string name, float x, string tag = "Untagged") where T : JungryuckMulchae
     {
-        T prop = Scenes.Prop<T>(Beach, name, x, -3f, 0.6f, 0.5f);
+        T prop = Scenes.Prop<T>(GameTest.Beach, name, x, -3f, 0.6f, 0.5f);
         prop.tag = tag;
         return prop;
     }
@@ -60,7 +47,7 @@ public class EatingTests : GameTest
         Assert.True(Shows("Eat"));
         Assert.True(Boy.m_MouthParticle.isPlaying);
         Assert.Equal(red, Boy.m_MouthParticle.startColor);
-        Assert.Contains("EatB", Kit.Sounds());
+        Assert.Contains("EatB", Sounds());
 
         ArmsUpMount bun = Kit.Prop<ArmsUpMount>("Bun", 10f, "Food");
         Run("wait 1", "down @Beach/Bun", "move " + Kit.Mouth, "up", "wait 0.5");
@@ -76,7 +63,7 @@ public class EatingTests : GameTest
         ArmsUpMount pepper = Kit.Prop<ArmsUpMount>("Pepper", 13f, "Food");
         CanEatFood rule = pepper.gameObject.AddComponent<CanEatFood>();
         rule.m_CharactersWontEat.Add(Boy);
-        Run("wait 0.1", "down @Beach/Apple", "move " + Kit.Mouth, "move" + Kit.At(10f, 0f), "up", "wait 1");
+        Run("wait 0.1", "down @Beach/Apple", "move " + Kit.Mouth, "move" + At(10f, 0f), "up", "wait 1");
         Assert.True(apple != null);
         Assert.True(Shows("Neutral"));
 
@@ -102,7 +89,7 @@ public class EatingTests : GameTest
     public void TheFoodOnAHeldDishIsEatenAndTheDishGoesBack()
     {
         StartGame();
-        GameObject plate = Kit.Piece(Kit.Beach, "Plate", 10f, -3f, 1f, 0.3f);
+        GameObject plate = Kit.Piece(Beach, "Plate", 10f, -3f, 1f, 0.3f);
         plate.tag = "Food";
         plate.AddComponent<Dishes>().m_Type = MountType.Hat;
         plate.AddComponent<Rigidbody2D>();
@@ -111,7 +98,7 @@ public class EatingTests : GameTest
         GameObject pie = Scenes.Sprite(Scenes.Add(plate.transform, "foods").transform, "Pie");
         Run("wait 0.1", "down @Beach/Plate", "move " + Kit.Mouth, "up", "wait 0.2");
         Assert.True(pie == null);
-        Assert.Contains("EatA", Kit.Sounds());
+        Assert.Contains("EatA", Sounds());
         Run("wait 0.3");
         Assert.True(plate.transform.position == new Vector3(10f, -3f, -8f));
         Assert.True(Shows("Eat"));

@@ -7,7 +7,7 @@ public class KitchenTests : GameTest
     // A piece that snaps or sticks when released, with an ArmsUpMount behind it to drag it.
     static GameObject Piece<T>(string name, float x, float w = 0.6f, float h = 0.5f) where T : BaneungMulchae
     {
-        GameObject go = Kit.Piece(Kit.Beach, name, x, -3f, w, h);
+        GameObject go = Kit.Piece(Beach, name, x, -3f, w, h);
         go.AddComponent<T>();
         go.AddComponent<ArmsUpMount>();
         return go;
@@ -21,7 +21,7 @@ public class KitchenTests : GameTest
     public void AConeGetsTwoScoopsAtMostAndSprinklesAStickSticksInAndThePickerEmpties()
     {
         StartGame();
-        Transform counter = Scenes.Add(Kit.Beach, "Counter", 10f, 0f, -8f).transform;
+        Transform counter = Scenes.Add(Beach, "Counter", 10f, 0f, -8f).transform;
         foreach (string name in new[] { "Pink", "Plain", "Sprinkle" })
         {
             GameObject h = Scenes.Add(counter, name, counter.childCount * 2f, -1f);
@@ -45,19 +45,19 @@ public class KitchenTests : GameTest
         Run("down @Beach/Counter/Plain/Cone", "move @Beach/Counter/Sprinkle", "up", "wait 0.5");
         Assert.Equal("-oo-o", Shown(cone.transform, parts));
 
-        GameObject stick = Kit.Piece(Kit.Beach, "Stick", 15f, -3f, 0.2f, 0.6f);
+        GameObject stick = Kit.Piece(Beach, "Stick", 15f, -3f, 0.2f, 0.6f);
         stick.AddComponent<IceCreamStick>().m_UseGravity = false;
         stick.AddComponent<ArmsUpMount>();
-        string above = "move" + Kit.At(15f, 3f), onIt = "move" + Kit.At(14f, 0.4f);
+        string above = "move" + At(15f, 3f), onIt = "move" + At(14f, 0.4f);
         Run("wait 0.1", "down @Beach/Stick", above, onIt, above, "up", "wait 1");
-        Assert.Same(Kit.Beach, stick.transform.parent);
+        Assert.Same(Beach, stick.transform.parent);
         Assert.Equal(-2f, stick.transform.position.y, 3);
         Run("down @Beach/Stick", above, onIt, "up", "wait 1");
         Assert.Same(cone.transform, stick.transform.parent);
         Assert.Contains(System.Math.Round(stick.transform.localEulerAngles.z), new[] { 50.0, 310.0 });
         Assert.False(stick.GetComponent<Collider2D>().enabled);
 
-        Transform picker = Scenes.Add(Kit.Beach, "Picker").transform;
+        Transform picker = Scenes.Add(Beach, "Picker").transform;
         Scenes.Sprite(picker, "a");
         Scenes.Sprite(picker, "b");
         picker.gameObject.AddComponent<IceCreamCornPicker>();
@@ -84,16 +84,16 @@ public class KitchenTests : GameTest
         for (int i = 0; i < food.Length; i++) Piece<BurgerSnapper>(food[i], at[i]);
         Run("wait 0.1");
         for (int i = 0; i < 4; i++) Run("down @Beach/" + food[i], "move @Beach/" + (i < 2 ? "Bun" : "Dog"), "up");
-        Run("down @Beach/Lettuce", "move" + Kit.At(4.5f, 0f), "up", "wait 1");
+        Run("down @Beach/Lettuce", "move" + At(4.5f, 0f), "up", "wait 1");
         Transform bun = holders[0].childHolder, dog = holders[1].childHolder;
         Assert.Equal(new[] { 0.5f, 0.75f }, bun.Cast<Transform>().Select(t => (float)System.Math.Round(t.localPosition.y, 3)));
         Assert.Equal(new[] { 0.5f, 0.57f }, dog.Cast<Transform>().Select(t => (float)System.Math.Round(t.localPosition.y, 3)));
         Assert.Equal(1.2f, holders[0].GetComponent<BoxCollider2D>().size.y, 3);
         Assert.False(holders[0].GetComponent<SpriteRenderer>().enabled);
         Assert.True(Kit.Active(holders[0].transform, "spriteImg"));
-        Assert.Same(Kit.Beach, Program.Find("Beach/Lettuce").parent);
+        Assert.Same(Beach, Program.Find("Beach/Lettuce").parent);
 
-        GameObject cup = Kit.Piece(Kit.Beach, "Fries", 16f, -0.5f);
+        GameObject cup = Kit.Piece(Beach, "Fries", 16f, -0.5f);
         BurgerCup fries = cup.AddComponent<BurgerCup>();
         Transform look = Scenes.Add(cup.transform, "spriteImg").transform;
         Scenes.Sprite(look, "A").SetActive(false);
@@ -109,42 +109,42 @@ public class KitchenTests : GameTest
     public void FoodGoesOntoADishAndTheDishwasherAndTheTrashRemoveWhatTheyGetAfterTwoSeconds()
     {
         StartGame();
-        GameObject plate = Kit.Piece(Kit.Beach, "Plate", 10f, -3f, 1f, 0.3f);
+        GameObject plate = Kit.Piece(Beach, "Plate", 10f, -3f, 1f, 0.3f);
         plate.AddComponent<Dishes>();
         plate.AddComponent<Rigidbody2D>();
         plate.AddComponent<DishesHolder>();
         Transform foods = Scenes.Add(plate.transform, "foods").transform;
         GameObject pie = Piece<DishesSnapper>("Pie", 12f), nut = Piece<DishesSnapper>("Nut", 4.5f);
-        GameObject washer = Kit.Piece(Kit.Beach, "Washer", 14f, -3f, 2f, 1f);
+        GameObject washer = Kit.Piece(Beach, "Washer", 14f, -3f, 2f, 1f);
         washer.AddComponent<Rigidbody2D>();
         washer.AddComponent<DishingMachine>();
         Scenes.Sprite(washer.transform, "dishingMachineTrail");
-        Run("wait 0.1", "down @Beach/Pie", "move @Beach/Plate", "up", "down @Beach/Nut", "move" + Kit.At(4.5f, 0f), "up", "wait 1");
+        Run("wait 0.1", "down @Beach/Pie", "move @Beach/Plate", "up", "down @Beach/Nut", "move" + At(4.5f, 0f), "up", "wait 1");
         Assert.Same(foods, pie.transform.parent);
         Assert.True(pie.transform.position == new Vector3(10f, -3f, -8.1f));
-        Assert.Same(Kit.Beach, nut.transform.parent);
+        Assert.Same(Beach, nut.transform.parent);
 
         Run("down @Beach/Plate", "move @Beach/Washer", "up");
         float x = plate.transform.position.x;
         Run("wait 1");
         Assert.True(plate.transform.position.x > x + 1.5f);
-        Assert.Contains("Dishing", Kit.Sounds());
+        Assert.Contains("Dishing", Sounds());
         Run("wait 1");
         Assert.True(plate == null && pie == null);
 
-        Scenes.Button<Trash>(Kit.Beach, "Bin", 8f, -2.5f).Trashing(nut);
+        Scenes.Button<Trash>(Beach, "Bin", 8f, -2.5f).Trashing(nut);
         Run("wait 1.9");
         Assert.True(nut != null);
         Run("wait 0.2");
         Assert.True(nut == null);
-        Assert.EndsWith("Trash", Kit.Sounds());
+        Assert.EndsWith("Trash", Sounds());
     }
 
     [Fact]
     public void TapsOnATrayGiveLoosePiecesWhileItLastsAndACreatorsLimiterKeepsTheNewestCopies()
     {
         StartGame();
-        Transform tray = Scenes.Add(Kit.Beach, "Tray", 12f, 0f, -8f).transform;
+        Transform tray = Scenes.Add(Beach, "Tray", 12f, 0f, -8f).transform;
         tray.gameObject.AddComponent<RestaurantFoodLimiter>();
         Transform shown = Scenes.Add(tray, "Shown").transform, items = Scenes.Add(tray, "Items").transform;
         Scenes.Sprite(shown, "a");
@@ -153,21 +153,21 @@ public class KitchenTests : GameTest
         donut.AddComponent<JungryuckMulchae>().m_UseGravity = false;
         donut.AddComponent<RestaurantFoodGenerator>();
         Run("wait 0.1");
-        for (int i = 0; i < 3; i++) Run("down" + Kit.At(12f, 0.25f), "up", "wait 1");
+        for (int i = 0; i < 3; i++) Run("down" + At(12f, 0.25f), "up", "wait 1");
         Assert.Equal("--", Shown(shown, "a", "b"));
         Assert.Equal(new[] { true, true, false }, items.Cast<Transform>().Select(t => t.GetComponent<SpriteRenderer>().enabled));
         Assert.Equal(new[] { -2f, -2f, 0f }, items.Cast<Transform>().Select(t => (float)System.Math.Round(t.position.y, 3)));
 
-        Transform basket = Scenes.Add(Kit.Beach, "Basket", 9f, 0f, -8f).transform;
+        Transform basket = Scenes.Add(Beach, "Basket", 9f, 0f, -8f).transform;
         ObjectInstanceLimiter limiter = basket.gameObject.AddComponent<ObjectInstanceLimiter>();
         limiter.m_MaxCount = 2;
         GameObject orange = Kit.Piece(basket, "Orange", 0f, 0f, 0.4f, 0.4f);
         orange.AddComponent<JungryuckMulchae>().m_UseGravity = false;
         orange.AddComponent<ObjectInstanceCreator>();
-        Run("wait 0.1", "down" + Kit.At(9f, 0.2f), "up", "wait 1");
+        Run("wait 0.1", "down" + At(9f, 0.2f), "up", "wait 1");
         Assert.Equal(new[] { orange }, limiter.m_FruitList);
         Assert.Equal(2, basket.childCount);
-        Run("down" + Kit.At(9f, 0.2f), "up", "wait 1", "down" + Kit.At(9f, 0.2f), "up", "wait 1");
+        Run("down" + At(9f, 0.2f), "up", "wait 1", "down" + At(9f, 0.2f), "up", "wait 1");
         Assert.True(orange == null);
         Assert.Equal(2, limiter.m_FruitList.Count(g => g != null && g.GetComponent<SpriteRenderer>().enabled));
         Assert.Equal(3, basket.childCount);
@@ -179,21 +179,21 @@ public class KitchenTests : GameTest
         StartGame();
         foreach (string name in new[] { "Choco", "Butter" })
         {
-            GameObject sauce = Scenes.Sprite(Kit.Beach, name, name == "Choco" ? 12f : 14f, -2.5f, -8f);
+            GameObject sauce = Scenes.Sprite(Beach, name, name == "Choco" ? 12f : 14f, -2.5f, -8f);
             Scenes.Box(sauce, 0.8f, 0.4f);
             sauce.AddComponent<StickBreadSauce>().butter = name == "Butter";
         }
         StickBread bread = Kit.Prop<JungryuckMulchae>("Bread", 10f).gameObject.AddComponent<StickBread>();
         bread.choco = new Sprite { name = "choco" };
         bread.butter = new Sprite { name = "butter" };
-        Run("wait 0.1", "down @Beach/Bread", "move" + Kit.At(10f, 0f), "up", "wait 1");
+        Run("wait 0.1", "down @Beach/Bread", "move" + At(10f, 0f), "up", "wait 1");
         Assert.Equal("Bread", Sprite(bread));
         Run("down @Beach/Bread", "move @Beach/Choco", "up", "wait 1");
         Assert.Equal("choco", Sprite(bread));
         Run("down @Beach/Bread", "move @Beach/Butter", "up", "wait 1");
         Assert.Equal("butter", Sprite(bread));
 
-        GameObject cake = Scenes.Sprite(Kit.Beach, "Cake", 4.5f, -2.5f, -8f);
+        GameObject cake = Scenes.Sprite(Beach, "Cake", 4.5f, -2.5f, -8f);
         Scenes.Box(cake, 1f, 0.6f);
         PillingDessert dessert = cake.AddComponent<PillingDessert>();
         dessert.strawBerry = new Sprite { name = "strawberry" };
@@ -201,14 +201,14 @@ public class KitchenTests : GameTest
         JungryuckMulchae tongs = Kit.Prop<JungryuckMulchae>("Tongs", 8f);
         PillingJumoney tool = tongs.gameObject.AddComponent<PillingJumoney>();
         Scenes.Add(tongs.transform, "point", 0f, 0.9f);
-        Run("wait 0.1", "down @Beach/Tongs", "move" + Kit.At(5.1f, -2.95f), "wait 0.5");
+        Run("wait 0.1", "down @Beach/Tongs", "move" + At(5.1f, -2.95f), "wait 0.5");
         Assert.InRange(tongs.transform.localEulerAngles.z, 35f, 40f);
         Run("up", "wait 1");
         Assert.Equal("strawberry", Sprite(dessert));
         tool.orange = true;
-        Run("down @Beach/Tongs", "move" + Kit.At(10f, 0f), "wait 0.5", "up", "wait 1");
+        Run("down @Beach/Tongs", "move" + At(10f, 0f), "wait 0.5", "up", "wait 1");
         Assert.Equal("strawberry", Sprite(dessert));
-        Run("down @Beach/Tongs", "move" + Kit.At(5.1f, -2.95f), "wait 0.5", "up");
+        Run("down @Beach/Tongs", "move" + At(5.1f, -2.95f), "wait 0.5", "up");
         Assert.Equal("orange", Sprite(dessert));
     }
 }

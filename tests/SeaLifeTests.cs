@@ -4,8 +4,6 @@ using Xunit;
 
 public class SeaLifeTests : GameTest
 {
-    static Transform Beach { get { return Program.Find("Beach"); } }
-
     // Past the intro, the camera over the water (x 18..36).
     static void AtSea()
     {

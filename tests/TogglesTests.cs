@@ -4,8 +4,6 @@ using Xunit;
 
 public class TogglesTests : GameTest
 {
-    static Transform Beach { get { return Program.Find("Beach"); } }
-
     static void Child(Component parent, string name, bool active) { Scenes.Sprite(parent.transform, name).SetActive(active); }
 
     static bool On(string path) { return Program.Find("Beach/" + path).gameObject.activeSelf; }

@@ -3,8 +3,6 @@ using Xunit;
 
 public class TreasureTests : GameTest
 {
-    static Transform Beach { get { return Program.Find("Beach"); } }
-
     static Transform Key { get { return Beach.Find("Key(Clone)"); } }
 
     static GameObject Box(string name, float x)
@@ -32,12 +30,6 @@ public class TreasureTests : GameTest
         Run("wait 0.1");
     }
 
-    static string At(float x, float y)
-    {
-        Vector3 p = Camera.main.WorldToScreenPoint(new Vector3(x, y, 0f));
-        return "move " + (int)p.x + " " + (int)p.y;
-    }
-
     static bool On(GameObject box, string part) { return box.transform.Find(part).gameObject.activeSelf; }
 
     [Fact]
@@ -53,7 +45,7 @@ public class TreasureTests : GameTest
         Run("down @Beach/Puffer", "move @Beach/Box", "up");
         Assert.Equal(new Vector2(13.5f, 1f), (Vector2)Key.position);
         Assert.False(On(box, "OpenSprite"));
-        Run("down @Beach/Key(Clone)", At(14.3f, -3f), "up", "wait 0.3");
+        Run("down @Beach/Key(Clone)", "move" + At(14.3f, -3f), "up", "wait 0.3");
         Assert.True(Key == null && On(box, "OpenSprite") && !On(box, "Animation"));
     }
 
@@ -67,10 +59,10 @@ public class TreasureTests : GameTest
         Run("down @Beach/Puffer", "move @Beach/Undug", "up", "wait 0.5");
         Assert.Null(Key);
         Run("down @Beach/Puffer", "move @Beach/Box", "up");
-        Run("down @Beach/Key(Clone)", At(11.3f, -3f), "up", "wait 0.3");
+        Run("down @Beach/Key(Clone)", "move" + At(11.3f, -3f), "up", "wait 0.3");
         Assert.True(Key != null && !On(undug, "OpenSprite"));
         Camera.main.transform.position = new Vector3(18f, 0f, -50f);
-        Run("down @Beach/Key(Clone)", At(25.5f, 0f), "up");
+        Run("down @Beach/Key(Clone)", "move" + At(25.5f, 0f), "up");
         float x = Key.position.x;
         Run("wait 1");
         Assert.InRange(Key.position.y, -1.5f, -0.9f);
