@@ -9,10 +9,14 @@ using UnityEngine;
 public static class Program
 {
     static int s_Urls;
+    // the pointer: the mouse, or on a phone fingers 0 to 3; where each is and whether it is down
+    static readonly Vector3[] s_At = new Vector3[4];
+    static readonly bool[] s_Down = new bool[4];
 
-    public static void Main()
+    // "phone" as the argument starts the game as a phone: the pointer is touches.
+    public static void Main(string[] args)
     {
-        Start();
+        Start(args.Contains("phone"));
         string line;
         while (!Application.QuitRequested && (line = Console.ReadLine()) != null)
         {
@@ -27,10 +31,13 @@ public static class Program
         }
     }
 
-    public static void Start()
+    public static void Start(bool phone = false)
     {
         Host.Reset();
+        if (phone) SystemInfo.deviceType = DeviceType.Handheld;
         s_Urls = 0;
+        Array.Clear(s_At, 0, 4);
+        Array.Clear(s_Down, 0, 4);
         Scenes.Register();
         Application.LoadLevel("Loading");
         Frames(3);
@@ -44,20 +51,13 @@ public static class Program
         switch (words[0])
         {
             case "down":
-                Input.SetMouse(Point(words), true);
-                Frames(1);
-                break;
             case "move":
-                Vector3 from = Input.mousePosition, to = Point(words);
-                for (int i = 1; i <= 10; i++)
-                {
-                    Input.SetMouse(Vector3.Lerp(from, to, i / 10f), Input.GetMouseButton(0));
-                    Frames(1);
-                }
-                break;
             case "up":
-                Input.SetMouse(Input.mousePosition, false);
-                Frames(1);
+                Pointer(0, words);
+                break;
+            case "finger":
+                if (SystemInfo.deviceType != DeviceType.Handheld) throw new ArgumentException("fingers are for a phone");
+                Pointer(int.Parse(words[1]), words.Skip(2).ToArray());
                 break;
             case "wait":
                 Frames(Math.Max(1, (int)Math.Round(float.Parse(words[1], CultureInfo.InvariantCulture) * 60f)));
@@ -72,10 +72,25 @@ public static class Program
             case "quit":
                 return false;
             default:
-                Console.WriteLine("commands: down X Y|@path, move X Y|@path, up, wait S, press PATH METHOD, show, quit");
+                Console.WriteLine("commands: down X Y|@path, move X Y|@path, up, finger N down|move|up ..., wait S, press PATH METHOD, show, quit");
                 break;
         }
         return true;
+    }
+
+    // down, move (ten frames) or up of the mouse, or on a phone of that finger's touch
+    static void Pointer(int finger, string[] words)
+    {
+        Vector3 from = s_At[finger], to = words[0] == "up" ? from : Point(words);
+        s_Down[finger] = words[0] == "move" ? s_Down[finger] : words[0] == "down";
+        int steps = words[0] == "move" ? 10 : 1;
+        for (int i = 1; i <= steps; i++)
+        {
+            s_At[finger] = Vector3.Lerp(from, to, i / (float)steps);
+            if (SystemInfo.deviceType == DeviceType.Handheld) Input.SetTouch(finger, s_At[finger], s_Down[finger]);
+            else Input.SetMouse(s_At[finger], s_Down[finger]);
+            Frames(1);
+        }
     }
 
     static void Frames(int count)
@@ -87,7 +102,8 @@ public static class Program
         }
     }
 
-    // The object at a path such as "Beach/Boy/Body", whether active or not.
+    // The object at a path such as "Beach/Boy/Body": its root must be active, the object under it
+    // may be active or not.
     public static Transform Find(string path)
     {
         string[] parts = path.Split(new[] { '/' }, 2);

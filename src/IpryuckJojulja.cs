@@ -48,11 +48,12 @@ public class IpryuckJojulja : MainComponent
         {
             for(int i = 0; i < m_Components.Count; i++)
             {
+                JungangJojulja._Instance.m_CharSelectionR.CameraProcess(down[i], hold[i], up[i], i);
                 if (m_Components[i] != null)
                 {
                     if (m_Components[i].Length == 0)
                     {
-                        JungangJojulja._Instance.m_Camera.CameraProcess(down[0], hold[0], up[0], i);
+                        JungangJojulja._Instance.m_Camera.CameraProcess(down[i], hold[i], up[i], i);
                         m_Dragging = true;
                     }
                     else

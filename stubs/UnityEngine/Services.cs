@@ -31,14 +31,17 @@ namespace UnityEngine
         static readonly HashSet<KeyCode> s_Keys = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> s_KeysThisFrame = new HashSet<KeyCode>();
         static Vector3 s_Delta;
+        // fingers 0 to 3: where the host puts each and whether it is pressed, as of the last frame too
+        static readonly Vector2[] s_FingerAt = new Vector2[4], s_FingerWasAt = new Vector2[4];
+        static readonly bool[] s_FingerDown = new bool[4], s_FingerWasDown = new bool[4];
+        static readonly List<Touch> s_Touches = new List<Touch>();
 
         public static Vector3 mousePosition { get { return s_Mouse; } }
-        // The host drives a mouse; it makes no touches.
-        public static int touchCount { get { return 0; } }
+        public static int touchCount { get { return s_Touches.Count; } }
 
         public static bool GetMouseButton(int button) { return button == 0 && s_Pressed; }
         public static bool GetKeyDown(KeyCode key) { return s_KeysThisFrame.Contains(key); }
-        public static Touch GetTouch(int index) { throw new ArgumentOutOfRangeException("index"); }
+        public static Touch GetTouch(int index) { return s_Touches[index]; }
 
         public static float GetAxis(string axisName)
         {
@@ -52,11 +55,32 @@ namespace UnityEngine
             s_Pressed = pressed;
         }
 
+        // host: finger fingerId's touch for the next frames, pressed or lifted, in screen pixels
+        public static void SetTouch(int fingerId, Vector2 position, bool pressed)
+        {
+            s_FingerAt[fingerId] = position;
+            s_FingerDown[fingerId] = pressed;
+        }
+
         // host: a key pressed in the next frame
         public static void SetKeyDown(KeyCode key) { s_Keys.Add(key); }
 
         internal static void BeginFrame()
         {
+            // Began on a finger's first frame, Moved or Stationary while held, Ended the frame after it
+            // is lifted, then gone; the first touch also drives the mouse, as on a phone.
+            s_Touches.Clear();
+            for (int id = 0; id < 4; id++)
+            {
+                if (!s_FingerDown[id] && !s_FingerWasDown[id]) continue;
+                Vector2 delta = s_FingerWasDown[id] ? s_FingerAt[id] - s_FingerWasAt[id] : Vector2.zero;
+                TouchPhase phase = !s_FingerWasDown[id] ? TouchPhase.Began : !s_FingerDown[id] ? TouchPhase.Ended
+                    : delta.magnitude > 0f ? TouchPhase.Moved : TouchPhase.Stationary;
+                s_Touches.Add(new Touch { fingerId = id, position = s_FingerAt[id], deltaPosition = delta, phase = phase });
+                s_FingerWasDown[id] = s_FingerDown[id];
+                s_FingerWasAt[id] = s_FingerAt[id];
+            }
+            if (s_Touches.Count > 0) SetMouse(s_Touches[0].position, s_Touches[0].phase != TouchPhase.Ended);
             s_Delta = s_Mouse - s_LastMouse;
             s_KeysThisFrame.Clear();
             s_KeysThisFrame.UnionWith(s_Keys);
@@ -69,6 +93,9 @@ namespace UnityEngine
         {
             s_Mouse = s_LastMouse = s_Delta = Vector3.zero;
             s_Pressed = false;
+            Array.Clear(s_FingerDown, 0, 4);
+            Array.Clear(s_FingerWasDown, 0, 4);
+            s_Touches.Clear();
             s_Keys.Clear();
             s_KeysThisFrame.Clear();
         }
