@@ -258,6 +258,15 @@ public static class Scenes
         hat.m_Position = new Vector3(0f, 0.006f, -0.001f);
         NextSignButton sign = Button<NextSignButton>(beach, "SignToRestaurant", 16f, -2.5f);
         sign.sceneName = "Restaurant";
+        // a bed: a seat that lays a character down asleep
+        GameObject bed = Sprite(beach, "Bed", 1f, -3f, -7f);
+        bed.layer = IgnoreRaycast;
+        Box(bed, 1.5f, 1.5f, true, 0.75f);
+        bed.AddComponent<Rigidbody2D>();
+        AnimationSnapper seat = bed.AddComponent<AnimationSnapper>();
+        seat.m_SnapTags.Add("Character");
+        seat.m_AnimationName = "LieOnMat";
+        seat.m_EmotionName = "Sleep";
     }
 
     public static void Restaurant()

@@ -76,6 +76,8 @@ public class HoldersTests : GameTest
         AnimationSnapper mat = Holder<AnimationSnapper>("Mat", 11f, -3f, 2f, "Character");
         mat.m_AnimationName = "LieOnMat";
         mat.m_LockAnimation = true;
+        mat.m_EmotionName = "Sleep";
+        Animator face = boy.m_EmotionsPlayer;
         AnimatingMount surf = Piece<AnimatingMount>("Surf", 2f);
         surf.m_Type = MountType.Body;
         surf.m_AnimationName = "Guitar";
@@ -83,6 +85,8 @@ public class HoldersTests : GameTest
         Snapped(boy, mat);
         Assert.True(body.GetBool("LieOnMat") && boy.m_LockedAnimation);
         Assert.Equal(StateTypes.LieOnMat, boy.curStateTypes);
+        Assert.True(face.GetCurrentAnimatorStateInfo(0).IsName("Sleep") && boy.m_SleepParticle.isPlaying);
+        Assert.Equal(ExpressionType.Sleep, boy.curStateMotionTypes);
         Run("down @Beach/Surf", "move @Beach/Mat/Boy/Body/BodyTrigger", "up", "wait 0.5");
         Assert.False(surf.m_IsMounted || body.GetBool("Guitar"));
         Run("down @Beach/Surf", "move 1500 700", "up");
@@ -90,12 +94,16 @@ public class HoldersTests : GameTest
         Dropped(boy, "Beach/Mat/Boy");
         Assert.False(body.GetBool("LieOnMat") || boy.m_LockedAnimation);
         Assert.Equal(StateTypes.Idle, boy.curStateTypes);
+        Assert.True(face.GetCurrentAnimatorStateInfo(0).IsName("Neutral") && !boy.m_SleepParticle.isPlaying);
+        Assert.Equal(ExpressionType.Neutral, boy.curStateMotionTypes);
 
-        InstrumentSnapper drum = Holder<InstrumentSnapper>("Drum", 13f, -3f, 1.5f, "Character");
+        face.Play("Wow");
+        InstrumentSnapper drum = Holder<InstrumentSnapper>("Drum", 8f, -3f, 1.5f, "Character");
         drum.m_AnimationName = "SitDownWood";
         drum.m_LockAnimation = true;
         Run("wait 0.1", "down @Beach/Boy", "move @Beach/Drum", "wait 0.1", "up", "wait 0.5");
         Assert.True(body.GetBool("SitDownWood") && boy.m_LockedAnimation && drum.m_HoldingObject);
+        Assert.True(face.GetCurrentAnimatorStateInfo(0).IsName("Wow"));
         Run("down @Beach/Drum/Boy");
         Assert.False(body.GetBool("SitDownWood") || boy.m_LockedAnimation || drum.m_HoldingObject);
         Assert.True(boy.m_UseGravity && boy.m_CanOrder);
