@@ -3,8 +3,6 @@ using Xunit;
 
 public class CameraTests : GameTest
 {
-    const float HalfWidth = 5f * 1920f / 1080f;
-
     [Fact]
     public void DraggingEmptyGroundPansAgainstThePointerWithinTheFloorAndGlidesOn()
     {

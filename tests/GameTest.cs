@@ -37,6 +37,8 @@ public abstract class GameTest : IDisposable
         return Program.Find(path).GetComponent<T>();
     }
 
+    protected const float HalfWidth = 5f * 1920f / 1080f;
+
     public static Transform Beach { get { return Program.Find("Beach"); } }
 
     // The one-shots the game's sound controller played, and their names.
@@ -52,4 +54,28 @@ public abstract class GameTest : IDisposable
     }
 
     protected static JungangJojulja Game { get { return JungangJojulja._Instance; } }
+}
+
+// Props built on the Beach level, and a check that a child is showing; shared by the tests.
+static class Kit
+{
+    public const string Mouth = "@Beach/Boy/Body/Spine1/Spine2/Head/Mouth";
+
+    // A sprite with a box standing on its position and a bottom, for the components added next.
+    public static GameObject Piece(Transform parent, string name, float x, float y, float w = 0.6f, float h = 0.5f)
+    {
+        GameObject go = Scenes.Sprite(parent, name, x, y, -8f);
+        Scenes.Box(go, w, h, false, h / 2f);
+        go.AddComponent<ObjectBottom>();
+        return go;
+    }
+
+    public static T Prop<T>(string name, float x, string tag = "Untagged") where T : JungryuckMulchae
+    {
+        T prop = Scenes.Prop<T>(GameTest.Beach, name, x, -3f, 0.6f, 0.5f);
+        prop.tag = tag;
+        return prop;
+    }
+
+    public static bool Active(Transform t, string child) { return t.Find(child).gameObject.activeSelf; }
 }

@@ -15,14 +15,6 @@ public class HoldersTests : GameTest
         return holder;
     }
 
-    static T Piece<T>(string name, float x, string tag = "Untagged") where T : JungryuckMulchae
-    {
-        T piece = Scenes.Prop<T>(Program.Find("Beach"), name, x, -3f, 0.6f, 0.6f);
-        piece.tag = tag;
-        piece.gameObject.AddComponent<Snapper>();
-        return piece;
-    }
-
     static void Near(Vector3 expected, Vector3 actual)
     {
         Assert.True(Vector3.Distance(expected, actual) < 1e-3f, actual.ToString());
@@ -48,10 +40,12 @@ public class HoldersTests : GameTest
     {
         StartGame();
         CoffeeHolder holder = Holder<CoffeeHolder>("CupHolder", 11f, -3f, 1.5f, "Coffee");
-        JungryuckMulchae cup = Piece<JungryuckMulchae>("Cup", 13f, "Coffee"), cake = Piece<JungryuckMulchae>("Cake", 14f, "Food");
+        JungryuckMulchae cup = Kit.Prop<JungryuckMulchae>("Cup", 13f, "Coffee"), cake = Kit.Prop<JungryuckMulchae>("Cake", 14f, "Food");
+        cup.gameObject.AddComponent<Snapper>();
+        cake.gameObject.AddComponent<Snapper>();
         SnapperHolder shelf = Holder<SnapperHolder>("Shelf", 8f, 0f, 1.5f);
         shelf.m_SnapName = "Mug";
-        shelf.m_SnapObject = Piece<JungryuckMulchae>("Mug", 2f).GetComponent<Snapper>();
+        shelf.m_SnapObject = Kit.Prop<JungryuckMulchae>("Mug", 2f).gameObject.AddComponent<Snapper>();
         Run("wait 0.5");
         Snapped(shelf.m_SnapObject, shelf);
         Near(new Vector3(0f, 0f, -0.05f), shelf.m_SnapObject.transform.localPosition);
@@ -76,7 +70,8 @@ public class HoldersTests : GameTest
         AnimationSnapper mat = Holder<AnimationSnapper>("Mat", 11f, -3f, 2f, "Character");
         mat.m_AnimationName = "LieOnMat";
         mat.m_LockAnimation = true;
-        AnimatingMount surf = Piece<AnimatingMount>("Surf", 2f);
+        AnimatingMount surf = Kit.Prop<AnimatingMount>("Surf", 2f);
+        surf.gameObject.AddComponent<Snapper>();
         surf.m_Type = MountType.Body;
         surf.m_AnimationName = "Guitar";
         Run("wait 0.1", "down @Beach/Boy", "move @Beach/Mat", "wait 0.1", "up", "wait 0.5");
@@ -106,11 +101,12 @@ public class HoldersTests : GameTest
     {
         StartGame();
         BoatHolder boat = Holder<BoatHolder>("Boat", 30f, -2.5f, 6f, "Character", "FishingRod", "Fishes");
-        JungryuckMulchae rod = Piece<JungryuckMulchae>("Rod", 21f, "FishingRod");
+        JungryuckMulchae rod = Kit.Prop<JungryuckMulchae>("Rod", 21f, "FishingRod");
+        rod.gameObject.AddComponent<Snapper>();
         rod.gameObject.AddComponent<Animator>();
         Scenes.Add(rod.transform, "fishingRodLineBott");
         rod.gameObject.AddComponent<OntheWaterFishingRod>();
-        Fishes fish = Piece<ArmsUpMount>("Fish", 23f, "Fishes").gameObject.AddComponent<Fishes>();
+        Fishes fish = Kit.Prop<ArmsUpMount>("Fish", 23f, "Fishes").gameObject.AddComponent<Snapper>().gameObject.AddComponent<Fishes>();
         Juingong boy = Get<Juingong>("Beach/Boy");
         Run("wait 0.1", "down @Beach/Boy", "move 1900 500", "wait 2", "move @Beach/Boat", "wait 0.1", "up", "wait 0.5");
         Snapped(boy, boat);
@@ -162,7 +158,8 @@ public class HoldersTests : GameTest
         Holder<SandCastleHolder>("Castle", 11f, -3f, 1.5f).m_SnapName = "Sand";
         for (int i = 0; i < 2; i++)
         {
-            SandArmsUpMount sand = Piece<SandArmsUpMount>("Sand", 13f + i);
+            SandArmsUpMount sand = Kit.Prop<SandArmsUpMount>("Sand", 13f + i);
+            sand.gameObject.AddComponent<Snapper>();
             Scenes.Box(sand.gameObject, 0.6f, 0.6f, true, 0.3f);
             sand.gameObject.AddComponent<Rigidbody2D>();
             sand.gameObject.AddComponent<SandCastleHolder>().m_SnapName = "Sand";

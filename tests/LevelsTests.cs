@@ -4,8 +4,6 @@ using Xunit;
 
 public class LevelsTests : GameTest
 {
-    const float HalfWidth = 5f * 1920f / 1080f;
-
     static float Fade { get { return Get<SpriteRenderer>("Game/Main Camera/FadeFrontSprite").color.a; } }
 
     [Fact]

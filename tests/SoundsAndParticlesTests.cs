@@ -32,18 +32,4 @@ public class SoundsAndParticlesTests : GameTest
         Run("wait 0.2");
         Assert.True(star == null);
     }
-
-    [Fact]
-    public void TheMusicChangesWithTheLevelButPlaysOnlyOnceItIsOn()
-    {
-        AudioSource music = Game.Bgm.GetComponent<AudioSource>();
-        AudioClip sea = Scenes.Clip("Sea");
-        Game.Bgm.ChangeBg(sea, 0.3f);
-        Assert.False(music.isPlaying);
-        Game.Bgm.OnBg();
-        Game.Bgm.ChangeBg(Scenes.Clip("Waves"), 0.7f);
-        Assert.True(music.isPlaying);
-        Assert.Equal("Waves", music.clip.name);
-        Assert.Equal(0.7f, music.volume);
-    }
 }

@@ -6,8 +6,6 @@ public class TogglesTests : GameTest
 {
     static void Child(Component parent, string name, bool active) { Scenes.Sprite(parent.transform, name).SetActive(active); }
 
-    static bool On(string path) { return Program.Find("Beach/" + path).gameObject.activeSelf; }
-
     [Fact]
     public void TheLampCandleAndNoteToggleTheirChildrenWithTheirSounds()
     {
@@ -19,13 +17,13 @@ public class TogglesTests : GameTest
         Child(Scenes.Button<SchedularNote>(Beach, "Note", 14f, -2f), "drawEasel", false);
         AudioSource sounds = Game.m_Sounds.GetComponent<AudioSource>();
         Run("wait 0.1", "down @Beach/Lamp", "up");
-        Assert.True(On("Lamp/LampOn") && !On("Lamp/LampOff"));
+        Assert.True(Kit.Active(Beach, "Lamp/LampOn") && !Kit.Active(Beach, "Lamp/LampOff"));
         Run("down @Beach/Lamp", "up", "down @Beach/Candle", "up");
-        Assert.True(!On("Lamp/LampOn") && On("Lamp/LampOff") && On("Candle/fire"));
+        Assert.True(!Kit.Active(Beach, "Lamp/LampOn") && Kit.Active(Beach, "Lamp/LampOff") && Kit.Active(Beach, "Candle/fire"));
         Run("down @Beach/Candle", "up", "down @Beach/Note", "up");
-        Assert.True(On("Candle/fire") && On("Note/drawEasel"));
+        Assert.True(Kit.Active(Beach, "Candle/fire") && Kit.Active(Beach, "Note/drawEasel"));
         Run("down @Beach/Note", "up");
-        Assert.False(On("Note/drawEasel"));
+        Assert.False(Kit.Active(Beach, "Note/drawEasel"));
         Assert.Equal(new[] { "LightClick", "LightClick", "ReserVationPaper", "ReserVationPaper" }, sounds.PlayedShots.Select(s => s.name));
     }
 

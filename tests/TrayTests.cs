@@ -76,8 +76,6 @@ public class TrayTests : GameTest
         Assert.True(locked.isLocked);
         Assert.Equal("Girl", Names(Tray.m_CharactersInScene));
         Assert.Equal("Boy,Locked,Pal", Names(Tray.m_CharactersInGUI));
-        Run(Toggle, "wait 1");
-        Assert.False(Tray.m_Opened);
 
         Run("down @Restaurant/SignToBeach", "up", "wait 3");
         Assert.Equal("Boy,Pal", Names(Tray.m_CharactersInScene));

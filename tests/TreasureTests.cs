@@ -30,8 +30,6 @@ public class TreasureTests : GameTest
         Run("wait 0.1");
     }
 
-    static bool On(GameObject box, string part) { return box.transform.Find(part).gameObject.activeSelf; }
-
     [Fact]
     public void TwoTapsDigTheBoxAPufferOnItMakesAKeyAndTheKeyOpensIt()
     {
@@ -39,14 +37,14 @@ public class TreasureTests : GameTest
         GameObject box = Box("Box", 13.5f);
         Puffer();
         Run("down @Beach/Box", "up");
-        Assert.True(!On(box, "Sand/A") && On(box, "Sand/B"));
+        Assert.True(!Kit.Active(box.transform, "Sand/A") && Kit.Active(box.transform, "Sand/B"));
         Run("down @Beach/Box", "up");
-        Assert.True(!On(box, "Sand/B") && Key == null);
+        Assert.True(!Kit.Active(box.transform, "Sand/B") && Key == null);
         Run("down @Beach/Puffer", "move @Beach/Box", "up");
         Assert.Equal(new Vector2(13.5f, 1f), (Vector2)Key.position);
-        Assert.False(On(box, "OpenSprite"));
+        Assert.False(Kit.Active(box.transform, "OpenSprite"));
         Run("down @Beach/Key(Clone)", "move" + At(14.3f, -3f), "up", "wait 0.3");
-        Assert.True(Key == null && On(box, "OpenSprite") && !On(box, "Animation"));
+        Assert.True(Key == null && Kit.Active(box.transform, "OpenSprite") && !Kit.Active(box.transform, "Animation"));
     }
 
     [Fact]
@@ -60,7 +58,7 @@ public class TreasureTests : GameTest
         Assert.Null(Key);
         Run("down @Beach/Puffer", "move @Beach/Box", "up");
         Run("down @Beach/Key(Clone)", "move" + At(11.3f, -3f), "up", "wait 0.3");
-        Assert.True(Key != null && !On(undug, "OpenSprite"));
+        Assert.True(Key != null && !Kit.Active(undug.transform, "OpenSprite"));
         Camera.main.transform.position = new Vector3(18f, 0f, -50f);
         Run("down @Beach/Key(Clone)", "move" + At(25.5f, 0f), "up");
         float x = Key.position.x;
@@ -68,6 +66,6 @@ public class TreasureTests : GameTest
         Assert.InRange(Key.position.y, -1.5f, -0.9f);
         Run("wait 4");
         Assert.Equal(new Vector2(x, -4.5f), (Vector2)Key.position);
-        Assert.False(On(box, "OpenSprite"));
+        Assert.False(Kit.Active(box.transform, "OpenSprite"));
     }
 }

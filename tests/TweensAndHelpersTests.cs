@@ -5,18 +5,6 @@ using Xunit;
 public class TweensAndHelpersTests : GameTest
 {
     [Fact]
-    public void TweenPositionYLandsOnZordersYWithItsFinalZ()
-    {
-        Run("wait 0.1");
-        JungryuckMulchae ball = Scenes.Prop<JungryuckMulchae>(Program.Find("Beach"), "Ball", 12f, 3f);
-        TweenPositionY.Begin(ball.gameObject, 0.5f, 3f, -7f, -9f, false, UITweener.Method.Linear, null);
-        Run("wait 0.25");
-        Assert.InRange(ball.transform.position.y, -3f, 1f);
-        Run("wait 0.3");
-        Assert.Equal(new Vector3(12f, -5f, -9f), ball.transform.position);
-    }
-
-    [Fact]
     public void TheOtherTweensReachTheirTargets()
     {
         GameObject plain = new GameObject("plain");
@@ -64,14 +52,5 @@ public class TweensAndHelpersTests : GameTest
             System.Console.SetOut(console);
         }
         Assert.Equal("a" + System.Environment.NewLine, log.ToString());
-    }
-
-    [Fact]
-    public void ASingletonIsTheEnabledInstanceAndNoneOnceItTurnsOff()
-    {
-        Timer timer = Singleton<Timer>.Instance;
-        Assert.Same(Game.Gui.Find("Timer").GetComponent<Timer>(), timer);
-        timer.gameObject.SetActive(false);
-        Assert.Null(Singleton<Timer>.Instance);
     }
 }

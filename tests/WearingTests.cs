@@ -6,14 +6,6 @@ public class WearingTests : GameTest
 {
     const string Head = "Beach/Boy/Body/Spine1/Spine2/Head/", Hands = "Beach/Boy/Body/Spine1/";
 
-    static T Item<T>(string name, float x, MountType type) where T : MountRefactor
-    {
-        T item = Scenes.Prop<T>(Program.Find("Beach"), name, x, -3f, 0.5f, 0.4f);
-        item.m_Type = type;
-        item.m_Position = new Vector3(0.002f, 0.001f, -0.002f);
-        return item;
-    }
-
     static void Worn(MountRefactor item, string trigger)
     {
         Assert.Same(Program.Find(trigger), item.transform.parent);
@@ -34,8 +26,8 @@ public class WearingTests : GameTest
         StartGame();
         Juingong boy = Get<Juingong>("Beach/Boy");
         Scenes.Trigger<JuingongTrigger>(Program.Find(Head.TrimEnd('/')), boy, "FaceTrigger", 0f, -0.004f, 0.006f, MountType.Glasses);
-        MountRefactor hat = Get<MountRefactor>("Beach/Hat"), glasses = Item<MountRefactor>("Glasses", 9f, MountType.Glasses);
-        MountRefactor cap = Item<MountRefactor>("Cap", 11f, MountType.Hat);
+        MountRefactor hat = Get<MountRefactor>("Beach/Hat"), glasses = Kit.Prop<MountRefactor>("Glasses", 9f), cap = Kit.Prop<MountRefactor>("Cap", 11f);
+        glasses.m_Type = MountType.Glasses;
         cap.m_Rotation = new Vector3(0f, 0f, 10f);
         Run("wait 0.1", "down @Beach/Hat", "move @" + Head + "HatTrigger", "move 960 800", "up", "wait 1");
         OnTheGround(hat);
@@ -62,11 +54,15 @@ public class WearingTests : GameTest
     {
         StartGame();
         Animator body = Get<Animator>("Beach/Boy");
-        ArmsUpMount ball = Item<ArmsUpMount>("Ball", 9f, MountType.RightHand);
+        ArmsUpMount ball = Kit.Prop<ArmsUpMount>("Ball", 9f);
+        ball.m_Type = MountType.RightHand;
+        ball.m_Position = new Vector3(0.002f, 0.001f, -0.002f);
         ball.m_UseMirroring = true;
         ball.m_Rotation = new Vector3(0f, 0f, 20f);
-        Dishes dish = Item<Dishes>("Dish", 11f, MountType.RightHand);
-        ArmsUpMount balloon = Item<ArmsUpMount>("Balloon", 13f, MountType.RightHand);
+        Dishes dish = Kit.Prop<Dishes>("Dish", 11f);
+        dish.m_Type = MountType.RightHand;
+        ArmsUpMount balloon = Kit.Prop<ArmsUpMount>("Balloon", 13f);
+        balloon.m_Type = MountType.RightHand;
         balloon.m_Position = new Vector3(0f, 0.01f, -0.002f);
         balloon.gameObject.AddComponent<Balloon>();
         Game.m_Sounds.GetComponent<AudioSource>().PlayedShots.Clear();
@@ -109,7 +105,9 @@ public class WearingTests : GameTest
         Juingong boy = Get<Juingong>("Beach/Boy");
         Animator near = Scenes.Character(Program.Find("Beach"), "Near", 8.5f, -3f, 0).GetComponent<Animator>();
         Animator far = Scenes.Character(Program.Find("Beach"), "Far", 12f, -3f, 0).GetComponent<Animator>();
-        InstrumentMount guitar = Item<InstrumentMount>("Guitar", 3.8f, MountType.Instrument);
+        InstrumentMount guitar = Kit.Prop<InstrumentMount>("Guitar", 3.8f);
+        guitar.m_Type = MountType.Instrument;
+        guitar.m_Position = new Vector3(0.002f, 0.001f, -0.002f);
         guitar.m_AnimationName = "Guitar";
         AudioSource music = guitar.gameObject.AddComponent<AudioSource>();
         guitar.m_MusicSound = Scenes.Clip("Song", 5f);
