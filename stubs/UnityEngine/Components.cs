@@ -48,7 +48,6 @@ namespace UnityEngine
         internal readonly Dictionary<string, float> m_Floats = new Dictionary<string, float>();
 
         public void SetFloat(string name, float value) { m_Floats[name] = value; }
-        public float GetFloat(string name) { float v; return m_Floats.TryGetValue(name, out v) ? v : 0f; }
     }
 
     public class SpriteRenderer : Component
