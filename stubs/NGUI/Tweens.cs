@@ -70,49 +70,43 @@ public abstract class UITweener : MonoBehaviour
     }
 }
 
-public class TweenPosition : UITweener
+// Shared by TweenPosition, TweenScale and TweenRotation: each eases a Vector3 of the transform.
+public abstract class TweenVector3 : UITweener
 {
     public Vector3 from, to;
 
-    protected override void OnUpdate(float factor, bool isFinished) { transform.localPosition = from + (to - from) * factor; }
+    protected abstract Vector3 Value { get; set; }
 
-    public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
+    protected override void OnUpdate(float factor, bool isFinished) { Value = from + (to - from) * factor; }
+
+    protected static T Begin<T>(GameObject go, float duration, Vector3 to) where T : TweenVector3
     {
-        TweenPosition comp = Begin<TweenPosition>(go, duration);
-        comp.from = go.transform.localPosition;
-        comp.to = pos;
+        T comp = Begin<T>(go, duration);
+        comp.from = comp.Value;
+        comp.to = to;
         return Placed(comp);
     }
 }
 
-public class TweenScale : UITweener
+public class TweenPosition : TweenVector3
 {
-    public Vector3 from, to;
+    protected override Vector3 Value { get { return transform.localPosition; } set { transform.localPosition = value; } }
 
-    protected override void OnUpdate(float factor, bool isFinished) { transform.localScale = from + (to - from) * factor; }
-
-    public static TweenScale Begin(GameObject go, float duration, Vector3 scale)
-    {
-        TweenScale comp = Begin<TweenScale>(go, duration);
-        comp.from = go.transform.localScale;
-        comp.to = scale;
-        return Placed(comp);
-    }
+    public static TweenPosition Begin(GameObject go, float duration, Vector3 pos) { return Begin<TweenPosition>(go, duration, pos); }
 }
 
-public class TweenRotation : UITweener
+public class TweenScale : TweenVector3
 {
-    public Vector3 from, to;
+    protected override Vector3 Value { get { return transform.localScale; } set { transform.localScale = value; } }
 
-    protected override void OnUpdate(float factor, bool isFinished) { transform.localRotation = Quaternion.Euler(from + (to - from) * factor); }
+    public static TweenScale Begin(GameObject go, float duration, Vector3 scale) { return Begin<TweenScale>(go, duration, scale); }
+}
 
-    public static TweenRotation Begin(GameObject go, float duration, Quaternion rot)
-    {
-        TweenRotation comp = Begin<TweenRotation>(go, duration);
-        comp.from = go.transform.localEulerAngles;
-        comp.to = rot.eulerAngles;
-        return Placed(comp);
-    }
+public class TweenRotation : TweenVector3
+{
+    protected override Vector3 Value { get { return transform.localEulerAngles; } set { transform.localRotation = Quaternion.Euler(value); } }
+
+    public static TweenRotation Begin(GameObject go, float duration, Quaternion rot) { return Begin<TweenRotation>(go, duration, rot.eulerAngles); }
 }
 
 public class EventDelegate
