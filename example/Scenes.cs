@@ -107,6 +107,18 @@ public static class Scenes
         return c;
     }
 
+    // A holder reacts to triggers; on layer 2 it does not catch the touches meant for what it holds.
+    public static T Holder<T>(Transform parent, string name, float x, float y, float width, params string[] tags) where T : SnapperHolder
+    {
+        GameObject go = Sprite(parent, name, x, y, -7f);
+        go.layer = IgnoreRaycast;
+        Box(go, width, 1.5f, true, 0.75f);
+        go.AddComponent<Rigidbody2D>();
+        T holder = go.AddComponent<T>();
+        holder.m_SnapTags.AddRange(tags);
+        return holder;
+    }
+
     public static T Button<T>(Transform parent, string name, float x, float y) where T : BaneungMulchae
     {
         GameObject go = Sprite(parent, name, x, y, -8f);
@@ -259,12 +271,7 @@ public static class Scenes
         NextSignButton sign = Button<NextSignButton>(beach, "SignToRestaurant", 16f, -2.5f);
         sign.sceneName = "Restaurant";
         // a bed: a seat that lays a character down asleep
-        GameObject bed = Sprite(beach, "Bed", 1f, -3f, -7f);
-        bed.layer = IgnoreRaycast;
-        Box(bed, 1.5f, 1.5f, true, 0.75f);
-        bed.AddComponent<Rigidbody2D>();
-        AnimationSnapper seat = bed.AddComponent<AnimationSnapper>();
-        seat.m_SnapTags.Add("Character");
+        AnimationSnapper seat = Holder<AnimationSnapper>(beach, "Bed", 1f, -3f, 1.5f, "Character");
         seat.m_AnimationName = "LieOnMat";
         seat.m_EmotionName = "Sleep";
     }

@@ -3,18 +3,6 @@ using Xunit;
 
 public class HoldersTests : GameTest
 {
-    // A holder reacts to triggers; on layer 2 it does not catch the touches meant for what it holds.
-    static T Holder<T>(string name, float x, float y, float width, params string[] tags) where T : SnapperHolder
-    {
-        GameObject go = Scenes.Sprite(Program.Find("Beach"), name, x, y, -7f);
-        go.layer = Scenes.IgnoreRaycast;
-        Scenes.Box(go, width, 1.5f, true, 0.75f);
-        go.AddComponent<Rigidbody2D>();
-        T holder = go.AddComponent<T>();
-        holder.m_SnapTags.AddRange(tags);
-        return holder;
-    }
-
     static void Near(Vector3 expected, Vector3 actual)
     {
         Assert.True(Vector3.Distance(expected, actual) < 1e-3f, actual.ToString());
@@ -39,11 +27,11 @@ public class HoldersTests : GameTest
     public void ASnapperOfTheRightTagOrNameSnapsToTheCentreAndDropsWhenTakenOut()
     {
         StartGame();
-        CoffeeHolder holder = Holder<CoffeeHolder>("CupHolder", 11f, -3f, 1.5f, "Coffee");
+        CoffeeHolder holder = Scenes.Holder<CoffeeHolder>(Beach, "CupHolder", 11f, -3f, 1.5f, "Coffee");
         JungryuckMulchae cup = Kit.Prop<JungryuckMulchae>("Cup", 13f, "Coffee"), cake = Kit.Prop<JungryuckMulchae>("Cake", 14f, "Food");
         cup.gameObject.AddComponent<Snapper>();
         cake.gameObject.AddComponent<Snapper>();
-        SnapperHolder shelf = Holder<SnapperHolder>("Shelf", 8f, 0f, 1.5f);
+        SnapperHolder shelf = Scenes.Holder<SnapperHolder>(Beach, "Shelf", 8f, 0f, 1.5f);
         shelf.m_SnapName = "Mug";
         shelf.m_SnapObject = Kit.Prop<JungryuckMulchae>("Mug", 2f).gameObject.AddComponent<Snapper>();
         Run("wait 0.5");
@@ -67,7 +55,7 @@ public class HoldersTests : GameTest
         StartGame();
         Juingong boy = Get<Juingong>("Beach/Boy");
         Animator body = boy.GetComponent<Animator>();
-        AnimationSnapper mat = Holder<AnimationSnapper>("Mat", 11f, -3f, 2f, "Character");
+        AnimationSnapper mat = Scenes.Holder<AnimationSnapper>(Beach, "Mat", 11f, -3f, 2f, "Character");
         mat.m_AnimationName = "LieOnMat";
         mat.m_LockAnimation = true;
         mat.m_EmotionName = "Sleep";
@@ -93,7 +81,7 @@ public class HoldersTests : GameTest
         Assert.Equal(ExpressionType.Neutral, boy.curStateMotionTypes);
 
         face.Play("Wow");
-        InstrumentSnapper drum = Holder<InstrumentSnapper>("Drum", 8f, -3f, 1.5f, "Character");
+        InstrumentSnapper drum = Scenes.Holder<InstrumentSnapper>(Beach, "Drum", 8f, -3f, 1.5f, "Character");
         drum.m_AnimationName = "SitDownWood";
         drum.m_LockAnimation = true;
         Run("wait 0.1", "down @Beach/Boy", "move @Beach/Drum", "wait 0.1", "up", "wait 0.5");
@@ -108,7 +96,7 @@ public class HoldersTests : GameTest
     public void ABoatSeatsACharacterARodAndAFish()
     {
         StartGame();
-        BoatHolder boat = Holder<BoatHolder>("Boat", 30f, -2.5f, 6f, "Character", "FishingRod", "Fishes");
+        BoatHolder boat = Scenes.Holder<BoatHolder>(Beach, "Boat", 30f, -2.5f, 6f, "Character", "FishingRod", "Fishes");
         JungryuckMulchae rod = Kit.Prop<JungryuckMulchae>("Rod", 21f, "FishingRod");
         rod.gameObject.AddComponent<Snapper>();
         rod.gameObject.AddComponent<Animator>();
@@ -143,7 +131,7 @@ public class HoldersTests : GameTest
         StartGame();
         Juingong boy = Get<Juingong>("Beach/Boy");
         Animator body = boy.GetComponent<Animator>();
-        BoardSnapperHolder board = Holder<BoardSnapperHolder>("Board", 11f, -3f, 5f, "Character");
+        BoardSnapperHolder board = Scenes.Holder<BoardSnapperHolder>(Beach, "Board", 11f, -3f, 5f, "Character");
         Run("wait 0.1", "down @Beach/Boy", "move @Beach/Board", "wait 0.1", "up", "wait 0.5");
         Trip();
         Snapped(boy, board);
@@ -163,7 +151,7 @@ public class HoldersTests : GameTest
     public void SandPiecesStackIntoACastle()
     {
         StartGame();
-        Holder<SandCastleHolder>("Castle", 11f, -3f, 1.5f).m_SnapName = "Sand";
+        Scenes.Holder<SandCastleHolder>(Beach, "Castle", 11f, -3f, 1.5f).m_SnapName = "Sand";
         for (int i = 0; i < 2; i++)
         {
             SandArmsUpMount sand = Kit.Prop<SandArmsUpMount>("Sand", 13f + i);
