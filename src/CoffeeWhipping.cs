@@ -30,6 +30,10 @@ public class CoffeeWhipping : BaneungMulchae
             isOnCup = true;
             h.collider.GetComponent<CoffeeCup>().WhippingUp(color);
         }
+        else
+        {
+            isOnCup = false;
+        }
         transform.localEulerAngles = Vector3.Lerp(transform.localEulerAngles, new Vector3(transform.localEulerAngles.x, transform.localEulerAngles.y, isOnCup==true?40:0), Time.deltaTime * 5f);
     }
 

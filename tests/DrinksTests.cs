@@ -143,11 +143,15 @@ public class DrinksTests : GameTest
         CoffeeCup full = Get<CoffeeCup>("Beach/Machine/holderA/Cup");
         Color cream = new Color(1f, 1f, 0.5f);
         Scenes.Prop<JungryuckMulchae>(Beach, "Can", 8f, -3f, 0.3f, 0.8f).gameObject.AddComponent<CoffeeWhipping>().color = cream;
+        Shots.Clear();
         Run("wait 0.1", "down @Beach/Can", "move" + At(4f, -2.45f), "wait 0.3");
         Assert.False(Kit.Active(empty.transform, "whipping"));
+        Run("move" + At(8f, 1f), "wait 1");
+        Assert.Equal(0f, Get<Transform>("Beach/Can").localEulerAngles.z, 0);
         Run("move" + At(11f, -0.75f), "wait 0.3");
         Assert.True(Kit.Active(full.transform, "whipping"));
         Assert.Equal(cream, full.transform.Find("whipping").GetComponent<SpriteRenderer>().color);
+        Assert.Equal("Spray Spray", Sounds());
         Run("up");
     }
 }
