@@ -2,8 +2,9 @@
  * Holds one Snapper at a time, parenting it and tweening it to the holder's centre. When a pressed
  * Snapper with a matching tag or name enters the trigger, a release handler is registered on it;
  * releasing it there runs SnapDelegate, which turns off its gravity and order and links both
- * sides. Leaving the trigger removes the handler and drops the object onto the current floor. An
- * object preset in m_SnapObject is snapped at Start without sound.
+ * sides. Leaving the trigger removes the handler and drops the object onto the current floor,
+ * unless the holder holds another one. An object preset in m_SnapObject is snapped at Start
+ * without sound.
  */
 using UnityEngine;
 using System.Collections.Generic;
@@ -75,7 +76,7 @@ public class SnapperHolder : BaneungMulchae
         }
         else if (m_SnapName != c.name) return;
         Snapper go = c.GetComponent<Snapper>();
-        if (go == null || !go.m_Pressed) return;
+        if (go == null || !go.m_Pressed || (m_HoldingObject && go != m_SnapObject)) return;
         RemoveSnapDelegate(go);
     }
 

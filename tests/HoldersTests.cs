@@ -30,6 +30,7 @@ public class HoldersTests : GameTest
         CoffeeHolder holder = Scenes.Holder<CoffeeHolder>(Beach, "CupHolder", 11f, -3f, 1.5f, "Coffee");
         JungryuckMulchae cup = Kit.Prop<JungryuckMulchae>("Cup", 13f, "Coffee"), cake = Kit.Prop<JungryuckMulchae>("Cake", 14f, "Food");
         cup.gameObject.AddComponent<Snapper>();
+        Kit.Prop<JungryuckMulchae>("Mug2", 15f, "Coffee").gameObject.AddComponent<Snapper>();
         cake.gameObject.AddComponent<Snapper>();
         SnapperHolder shelf = Scenes.Holder<SnapperHolder>(Beach, "Shelf", 8f, 0f, 1.5f);
         shelf.m_SnapName = "Mug";
@@ -43,6 +44,9 @@ public class HoldersTests : GameTest
         Run("down @Beach/Cake", "move @Beach/CupHolder", "wait 0.1", "up", "wait 0.5");
         Assert.Same(Program.Find("Beach"), cake.transform.parent);
         Assert.True(cake.m_UseGravity);
+        Run("down @Beach/Mug2", "move @Beach/CupHolder", "move 500 700", "up", "wait 0.5");
+        Snapped(cup, holder);
+        Assert.True(holder.m_HoldingObject);
 
         Dropped(cup, "Beach/CupHolder/Cup");
         Assert.False(holder.m_HoldingObject);
