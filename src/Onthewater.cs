@@ -251,7 +251,7 @@ public class Onthewater : BaneungMulchae
 				{
 					return;
 				}
-				movingY = Mathf.MoveTowards(base.transform.localPosition.y, initY, Time.deltaTime * 1f);
+				movingY = Mathf.MoveTowards(base.transform.localPosition.y, sinkedPositionY, Time.deltaTime * 1f);
 				base.transform.localPosition = new Vector3(base.transform.localPosition.x, movingY, base.transform.localPosition.z);
 			}
 			else

@@ -32,11 +32,11 @@ public class TresureItems : BaneungMulchae {
 
 	void Start () {
 		randomOffset = Random.Range(0f, 10f);
+		initZ = transform.localPosition.z;
+		initY = transform.localPosition.y;
 
 		if (GetGroundObject() != null)
 		{
-			initZ = transform.localPosition.z;
-			initY = transform.localPosition.y;
 			ReleasedOntheWater();
 			isOnWater = true;
 		}

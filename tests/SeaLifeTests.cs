@@ -59,6 +59,10 @@ public class SeaLifeTests : GameTest
         fish.sinScale = 0.3f;
         TresureItems bottle = Scenes.Button<TresureItems>(Beach, "Bottle", 30f, -3f), onSand = Scenes.Button<TresureItems>(Beach, "OnSand", 20f, -3f);
         bottle.movingSpeed = onSand.movingSpeed = 1f;
+        Fishes sandy = Fish("Sandy", 22f, 0f, true);
+        Onthewater stone = Kit.Prop<JungryuckMulchae>("Stone", 29f).gameObject.AddComponent<Onthewater>();
+        stone.isSinkObject = true;
+        stone.sinkedPositionY = -4.5f;
         Run("wait 0.1");
         fish.SetDirectionLeft();
         float[] ys = Enumerable.Range(0, 20).Select(i => { Run("wait 0.1"); return fish.transform.position.y; }).ToArray();
@@ -66,6 +70,9 @@ public class SeaLifeTests : GameTest
         Assert.True(fish.transform.localScale.x < 0f && ys.Max() - ys.Min() > 0.2f && ys.Max() < -3.09f && ys.Min() > -3.71f);
         Assert.InRange(bottle.transform.position.x, 32f, 32.2f);
         Assert.Equal(new Vector3(20f, -3f, -8f), onSand.transform.position);
+        Assert.Equal(-4.5f, stone.transform.position.y);
+        Run("down @Beach/Sandy", "move" + At(27f, -1f), "up", "wait 3");
+        Assert.Equal(new Vector3(27f, -3.4f, -8f), sandy.transform.position);
     }
 
     [Fact]
