@@ -14,7 +14,7 @@ public class OntheWaterKey : Onthewater
 		}
 	}
 
-	public virtual void Update()
+	public override void Update()
 	{
 		if (isOnWater && isSinkObject)
 		{
@@ -24,6 +24,10 @@ public class OntheWaterKey : Onthewater
 			}
 			movingY = Mathf.MoveTowards(base.transform.localPosition.y, sinkedPositionY, Time.deltaTime * 1f);
 			base.transform.localPosition = new Vector3(releasedPosition.x, movingY, releasedPosition.z);
+		}
+		else
+		{
+			base.Update();
 		}
 	}
 }

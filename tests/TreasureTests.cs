@@ -67,5 +67,14 @@ public class TreasureTests : GameTest
         Run("wait 4");
         Assert.Equal(new Vector2(x, -4.5f), (Vector2)Key.position);
         Assert.False(Kit.Active(box.transform, "OpenSprite"));
+
+        // dropped from the sky onto the water, over a seabed, it splashes in and sinks
+        GameObject seabed = Scenes.Add(Beach, "Seabed", 30f, -7f, 5f);
+        seabed.layer = Scenes.GroundLayer;
+        Scenes.Box(seabed, 12f, 2f);
+        Shots.Clear();
+        Run("down @Beach/Key(Clone)", "move" + At(25f, 4f), "up", "wait 2");
+        Assert.Equal("Drop WaterSplash", Sounds());
+        Assert.Equal(new Vector2(25f, -4.5f), (Vector2)Key.position);
     }
 }
