@@ -43,8 +43,6 @@ public class Onthewater : BaneungMulchae
 
 	public float sinSpeed = 1f;
 
-	private float initY;
-
 	private float startY;
 
 	protected float movingY;
