@@ -32,7 +32,7 @@ public class BwhalsungMulchae : JungryuckMulchae
 
 	protected virtual void Update()
 	{
-		if (Mathf.Abs(this.m_DragPower) > 0.00999999977648258 && !this.m_IsDraggable)
+		if (Mathf.Abs(this.m_DragPower) > 0.01f && !this.m_IsDraggable)
 		{
 			if (this.m_DragPower == this.m_InitialDragPower && this.m_StartRide != null)
 			{
@@ -44,8 +44,8 @@ public class BwhalsungMulchae : JungryuckMulchae
 				this.m_Source.volume = Mathf.Abs(this.m_DragPower * 2f);
 			}
 			this.m_DragPower /= 1.05f;
-			float d = (double)this.m_DragPower <= 0.0 ? -1f : 1f;
-			base.transform.position = Vector3.MoveTowards(base.transform.position, base.transform.position + new Vector3(d * 4f, 0f, 0f), d * 10f * Time.deltaTime * this.m_DragPower);
+			float direction = this.m_DragPower <= 0f ? -1f : 1f;
+			base.transform.position = Vector3.MoveTowards(base.transform.position, base.transform.position + new Vector3(direction * 4f, 0f, 0f), direction * 10f * Time.deltaTime * this.m_DragPower);
 			if (this.m_CanOrder)
 			{
 				this.OrderObject(ZLayer.Idle);
@@ -53,7 +53,7 @@ public class BwhalsungMulchae : JungryuckMulchae
 		}
 		else
 		{
-			if (Mathf.Abs(this.m_DragPower) > 0.00999999977648258)
+			if (Mathf.Abs(this.m_DragPower) > 0.01f)
 			{
 				return;
 			}
@@ -123,11 +123,11 @@ public class BwhalsungMulchae : JungryuckMulchae
 
 	private float GetAvarageDragPower()
 	{
-		float num = 0f;
+		float sum = 0f;
 		for (int i = 0; i < this.m_DragPowerList.Count; i++)
 		{
-			num += this.m_DragPowerList[i];
+			sum += this.m_DragPowerList[i];
 		}
-		return num / (float)this.m_DragPowerList.Count;
+		return sum / this.m_DragPowerList.Count;
 	}
 }
