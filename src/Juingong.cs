@@ -98,26 +98,26 @@ public class Juingong : BwhalsungMulchae
 
 	public void RecalculateAnimator(bool force = false)
 	{
-		bool flag = force;
+		bool recalculate = force;
 		if (m_Animator == null)
 		{
 			return;
 		}
-		if ((double)m_Animator.GetLayerWeight(1) > 0.0)
+		if (m_Animator.GetLayerWeight(1) > 0f)
 		{
-			flag = true;
+			recalculate = true;
 		}
-		if ((double)m_Animator.GetLayerWeight(2) > 0.0)
+		if (m_Animator.GetLayerWeight(2) > 0f)
 		{
-			flag = true;
+			recalculate = true;
 		}
-		if ((double)m_Animator.GetLayerWeight(3) > 0.0)
+		if (m_Animator.GetLayerWeight(3) > 0f)
 		{
-			flag = true;
+			recalculate = true;
 		}
 		if (m_AnimationStateName != string.Empty)
 		{
-			flag = true;
+			recalculate = true;
 		}
 	}
 
@@ -133,11 +133,11 @@ public class Juingong : BwhalsungMulchae
 			}
 			else
 			{
-				GameObject gameObject = Object.Instantiate(Singleton<BGHelper>.Instance.CharacterAdsButton, base.transform);
-				gameObject.transform.localPosition = new Vector3(0f, 0f, -0.006f);
-				gameObject.transform.localScale = new Vector3(0.007f, 0.007f, 0.007f);
-				gameObject.GetComponent<PlayAdsButton>().character = this;
-				gameObject.GetComponent<PlayAdsButton>().cNum = AdsCharacterNum;
+				GameObject adsButton = Object.Instantiate(Singleton<BGHelper>.Instance.CharacterAdsButton, base.transform);
+				adsButton.transform.localPosition = new Vector3(0f, 0f, -0.006f);
+				adsButton.transform.localScale = new Vector3(0.007f, 0.007f, 0.007f);
+				adsButton.GetComponent<PlayAdsButton>().character = this;
+				adsButton.GetComponent<PlayAdsButton>().cNum = AdsCharacterNum;
 				isLocked = true;
 			}
 		}
@@ -164,15 +164,15 @@ public class Juingong : BwhalsungMulchae
 
 	public GameObject GetGroundObject()
 	{
-		RaycastHit2D raycastHit2D = Physics2D.Raycast(base.transform.position, -Vector2.up, 100f, waterMask);
-		if (raycastHit2D.collider != null)
+		RaycastHit2D hit = Physics2D.Raycast(base.transform.position, -Vector2.up, 100f, waterMask);
+		if (hit.collider != null)
 		{
-			float num = float.MaxValue;
-			if (raycastHit2D.distance <= num)
+			float shortestDist = float.MaxValue;
+			if (hit.distance <= shortestDist)
 			{
-				num = raycastHit2D.distance;
+				shortestDist = hit.distance;
 			}
-			return raycastHit2D.collider.gameObject;
+			return hit.collider.gameObject;
 		}
 		return null;
 	}
@@ -214,38 +214,38 @@ public class Juingong : BwhalsungMulchae
 		}
 	}
 
-	private void AddDragSpeed(float value, ref List<float> array)
+	private void AddDragSpeed(float value, ref List<float> dragSpeeds)
 	{
-		if (array.Count >= 10)
+		if (dragSpeeds.Count >= 10)
 		{
-			for (int i = 0; i < array.Count - 1; i++)
+			for (int i = 0; i < dragSpeeds.Count - 1; i++)
 			{
-				array[i] = array[i + 1];
+				dragSpeeds[i] = dragSpeeds[i + 1];
 			}
-			array[10 - 1] = value;
+			dragSpeeds[10 - 1] = value;
 		}
 		else
 		{
-			array.Add(value);
+			dragSpeeds.Add(value);
 		}
 	}
 
-	private void FillDragSpeed(float value, ref List<float> array)
+	private void FillDragSpeed(float value, ref List<float> dragSpeeds)
 	{
-		for (int i = 0; i < array.Count; i++)
+		for (int i = 0; i < dragSpeeds.Count; i++)
 		{
-			array[i] = value;
+			dragSpeeds[i] = value;
 		}
 	}
 
-	private float GetAvarageDragPower(ref List<float> array)
+	private float GetAvarageDragPower(ref List<float> dragSpeeds)
 	{
-		float num = 0f;
-		for (int i = 0; i < array.Count; i++)
+		float sum = 0f;
+		for (int i = 0; i < dragSpeeds.Count; i++)
 		{
-			num += array[i];
+			sum += dragSpeeds[i];
 		}
-		return num / ((array.Count == 0) ? 1 : array.Count);
+		return sum / ((dragSpeeds.Count == 0) ? 1 : dragSpeeds.Count);
 	}
 
 	public override void ActionDown(Vector3 mousePosition)
@@ -278,29 +278,28 @@ public class Juingong : BwhalsungMulchae
 		if (!isLocked && base.m_CanDrag)
 		{
 			isDragging = true;
-			Vector3 zero = Vector3.zero;
-			Vector3 vector;
+			Vector3 position;
 			if (m_InGUI)
 			{
-				vector = JungangJojulja._Instance.m_CharSelectionR.m_Camera.ScreenToWorldPoint(mousePosition) - m_StartDragOffset;
-				vector.z = -0.5f;
-				if (!JungangJojulja._Instance.m_Inputs.IsInGUIArea(vector + m_Bottom.m_Center, m_InGUI) && JungangJojulja._Instance.m_CharSelectionR.m_Opened)
+				position = JungangJojulja._Instance.m_CharSelectionR.m_Camera.ScreenToWorldPoint(mousePosition) - m_StartDragOffset;
+				position.z = -0.5f;
+				if (!JungangJojulja._Instance.m_Inputs.IsInGUIArea(position + m_Bottom.m_Center, m_InGUI) && JungangJojulja._Instance.m_CharSelectionR.m_Opened)
 				{
 					m_MovedToGame = true;
 					JungangJojulja._Instance.m_CharSelectionR.MoveCharactersToGame(this, mousePosition, false);
-					vector = Camera.main.ScreenToWorldPoint(mousePosition) - m_StartDragOffset;
+					position = Camera.main.ScreenToWorldPoint(mousePosition) - m_StartDragOffset;
 				}
 			}
 			else
 			{
 				base.ActionStay(mousePosition);
-				vector = Camera.main.ScreenToWorldPoint(mousePosition) - m_StartDragOffset;
-				if (JungangJojulja._Instance.m_Inputs.IsInGUIArea(vector + m_Bottom.m_Center, m_InGUI) && JungangJojulja._Instance.m_CharSelectionR.m_Opened)
+				position = Camera.main.ScreenToWorldPoint(mousePosition) - m_StartDragOffset;
+				if (JungangJojulja._Instance.m_Inputs.IsInGUIArea(position + m_Bottom.m_Center, m_InGUI) && JungangJojulja._Instance.m_CharSelectionR.m_Opened)
 				{
 					m_MovedToGame = false;
 					JungangJojulja._Instance.m_CharSelectionR.MoveCharacterToGUI(this, mousePosition, false);
-					JungangJojulja._Instance.m_CharSelectionR.FindPosition(this, vector);
-					vector = JungangJojulja._Instance.m_CharSelectionR.m_Camera.ScreenToWorldPoint(mousePosition) - m_StartDragOffset;
+					JungangJojulja._Instance.m_CharSelectionR.FindPosition(this, position);
+					position = JungangJojulja._Instance.m_CharSelectionR.m_Camera.ScreenToWorldPoint(mousePosition) - m_StartDragOffset;
 				}
 			}
 			if (m_MovedToGame)
@@ -309,13 +308,13 @@ public class Juingong : BwhalsungMulchae
 			}
 			if (m_CanOrderWhileDragging && !m_InGUI)
 			{
-				Vector3 orderedPosition = GetOrderedPosition(vector, ZLayer.Selected, m_Floor);
+				Vector3 orderedPosition = GetOrderedPosition(position, ZLayer.Selected, m_Floor);
 				orderedPosition.z = -17f;
 				base.transform.position = orderedPosition;
 			}
 			else
 			{
-				base.transform.position = vector;
+				base.transform.position = position;
 			}
 		}
 	}
@@ -440,20 +439,20 @@ public class Juingong : BwhalsungMulchae
 		{
 			return;
 		}
-		if ((double)m_DragLayerWeight != 1.0)
+		if (m_DragLayerWeight != 1f)
 		{
 			m_DragLayerWeight = Mathf.MoveTowards(m_DragLayerWeight, 1f, Time.deltaTime * 2f);
 			m_Animator.SetLayerWeight(3, m_DragLayerWeight);
 		}
 		Vector2 delta = JungangJojulja._Instance.m_Inputs.GetDelta(JungangJojulja._Instance.m_Inputs.GetDraggID(base.gameObject));
-		float value = Mathf.Clamp(delta.x * 1.5f, -50f, 50f);
-		float value2 = Mathf.Clamp(delta.y * 1.5f, -50f, 50f);
-		AddDragSpeed(value, ref m_HorizontalValues);
-		AddDragSpeed(value2, ref m_VertivalValues);
+		float horizontal = Mathf.Clamp(delta.x * 1.5f, -50f, 50f);
+		float vertical = Mathf.Clamp(delta.y * 1.5f, -50f, 50f);
+		AddDragSpeed(horizontal, ref m_HorizontalValues);
+		AddDragSpeed(vertical, ref m_VertivalValues);
 		m_AnimationDragPower.x = Mathf.MoveTowards(m_AnimationDragPower.x, GetAvarageDragPower(ref m_HorizontalValues), Time.deltaTime * 100f);
 		m_AnimationDragPower.y = Mathf.MoveTowards(m_AnimationDragPower.y, GetAvarageDragPower(ref m_VertivalValues), Time.deltaTime * 100f);
-		m_AnimationDragPower.x = value;
-		m_AnimationDragPower.y = value2;
+		m_AnimationDragPower.x = horizontal;
+		m_AnimationDragPower.y = vertical;
 		m_Animator.SetFloat("DragPowerHorizontal", m_AnimationDragPower.x);
 		m_Animator.SetFloat("DragPowerVertical", m_AnimationDragPower.y);
 	}
