@@ -31,7 +31,7 @@ public class RestaurantFoodGenerator : BaneungMulchae
         // The clone becomes the tray's next generator, hidden and not draggable. This object
         // becomes the loose food: its collider is resized, order and gravity are enabled, and this
         // script is disabled so further taps on it spawn nothing.
-        GameObject t_object = Instantiate(gameObject, gameObject.transform.position, gameObject.transform.rotation) as GameObject;
+        GameObject t_object = Instantiate(gameObject, gameObject.transform.position, gameObject.transform.rotation);
         t_object.name = gameObject.name;
         t_object.transform.SetParent(gameObject.transform.parent);
         t_object.transform.localScale = gameObject.transform.localScale;

@@ -37,7 +37,7 @@ public class SoriJojulja : MainComponent
     //상호작용 실행시 생성되고 파괴됨, 사운드 셋팅
     public GameObject CreateAudioShot(SoriJongryu type)
     {
-        GameObject go = (GameObject)Instantiate(m_AudioShot, transform);
+        GameObject go = Instantiate(m_AudioShot, transform);
         go.GetComponent<AudioSource>().clip = m_Sounds[(int)type];
         go.GetComponent<AudioSource>().Play();
         Destroy(go, m_Sounds[(int)type].length);
@@ -48,7 +48,7 @@ public class SoriJojulja : MainComponent
     {
         if (clip == null)
             return null;
-        GameObject go = (GameObject)Instantiate(m_AudioShot, transform);
+        GameObject go = Instantiate(m_AudioShot, transform);
         go.GetComponent<AudioSource>().clip = clip;
         go.GetComponent<AudioSource>().Play();
         Destroy(go, clip.length);

@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class TresureItems : BaneungMulchae {
 
-    public LayerMask m_Mask = (LayerMask)256;
+    public LayerMask m_Mask = 256;
 
     protected bool isOnWater = false;
     float floatingTime = 0;
@@ -106,7 +106,7 @@ public class TresureItems : BaneungMulchae {
 
 	public GameObject GetGroundObject()
 	{
-		RaycastHit2D raycasthit = Physics2D.Raycast(m_Bottom.GetCenterPoint(), -Vector2.up, 100f, (int)m_Mask);
+		RaycastHit2D raycasthit = Physics2D.Raycast(m_Bottom.GetCenterPoint(), -Vector2.up, 100f, m_Mask);
 		if (raycasthit.collider != null)
 		{
 			float shortestDist = float.MaxValue;
