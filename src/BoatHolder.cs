@@ -23,8 +23,8 @@ public class BoatHolder : SnapperHolder
 			Debug.Log("ppppp");
 			g.transform.SetParent(base.transform);
 			g.GetComponent<Fishes>().OnBoat();
-			float x2 = g.transform.localPosition.x;
-			TweenPosition.Begin(g.transform.gameObject, 0f, new Vector3(x2, 1.15f, -0.18f));
+			float x = g.transform.localPosition.x;
+			TweenPosition.Begin(g.transform.gameObject, 0f, new Vector3(x, 1.15f, -0.18f));
 		}
 	}
 

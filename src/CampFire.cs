@@ -43,10 +43,10 @@ public class CampFire : BaneungMulchae
 
 	protected virtual void OnTriggerEnter2D(Collider2D c)
 	{
-		BakableFood component = c.GetComponent<BakableFood>();
-		if (component != null && this.isFireOn)
+		BakableFood food = c.GetComponent<BakableFood>();
+		if (food != null && this.isFireOn)
 		{
-			component.isOnFire = true;
+			food.isOnFire = true;
 		}
 	}
 }

@@ -63,23 +63,23 @@ public class OntheWaterFishingRod : Onthewater
 			return;
 		}
 		Ray ray = new Ray(anchor.position, new Vector3(0f, 0f, 1f));
-		RaycastHit2D raycastHit2D = Physics2D.GetRayIntersection(ray, 1000f);
-		if (raycastHit2D.collider != null && raycastHit2D.collider.GetComponent<Fishes>() != null)
+		RaycastHit2D hit = Physics2D.GetRayIntersection(ray, 1000f);
+		if (hit.collider != null && hit.collider.GetComponent<Fishes>() != null)
 		{
-			if (!raycastHit2D.collider.GetComponent<Fishes>().isCanCatched)
+			if (!hit.collider.GetComponent<Fishes>().isCanCatched)
 			{
 				return;
 			}
-			raycastHit2D.collider.GetComponent<Fishes>().OnBoat();
-			raycastHit2D.collider.GetComponent<Fishes>().SetDirectionRight();
-			raycastHit2D.collider.transform.SetParent(anchor);
-			raycastHit2D.collider.transform.localPosition = raycastHit2D.collider.GetComponent<Fishes>().fishingRodPosition;
-			raycastHit2D.collider.transform.localEulerAngles = raycastHit2D.collider.GetComponent<Fishes>().fishingRodRotation;
+			hit.collider.GetComponent<Fishes>().OnBoat();
+			hit.collider.GetComponent<Fishes>().SetDirectionRight();
+			hit.collider.transform.SetParent(anchor);
+			hit.collider.transform.localPosition = hit.collider.GetComponent<Fishes>().fishingRodPosition;
+			hit.collider.transform.localEulerAngles = hit.collider.GetComponent<Fishes>().fishingRodRotation;
 			isEmpty = false;
-			raycastHit2D.collider.GetComponent<ArmsUpMount>().AddEvent(ActionType.Down, base.gameObject, delegate
+			hit.collider.GetComponent<ArmsUpMount>().AddEvent(ActionType.Down, base.gameObject, delegate
 			{
-				raycastHit2D.collider.GetComponent<Fishes>().SetDirectionLeft();
-				raycastHit2D.collider.transform.SetParent(JungangJojulja._Instance.m_Camera.m_FloorObjects.transform);
+				hit.collider.GetComponent<Fishes>().SetDirectionLeft();
+				hit.collider.transform.SetParent(JungangJojulja._Instance.m_Camera.m_FloorObjects.transform);
 				StartCoroutine(DelayEmptyTrueCo());
 			}, 3f);
 		}

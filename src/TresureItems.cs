@@ -135,11 +135,11 @@ public class TresureItems : BaneungMulchae {
 			if (onBoat)
 				return;
 			floatingTime += Time.deltaTime;
-			float movingY = (Mathf.Sin(floatingTime * 2 + randomOffset) * sinScale);
+			float wave = (Mathf.Sin(floatingTime * 2 + randomOffset) * sinScale);
 
 			movingX += movingSpeed * Time.deltaTime * (movingDirection ? -1 : 1);
 
-			this.movingY = Mathf.MoveTowards(transform.localPosition.y, initY + movingY, Time.deltaTime * 1);
+			this.movingY = Mathf.MoveTowards(transform.localPosition.y, initY + wave, Time.deltaTime * 1);
 
 			transform.localPosition = new Vector3(movingX, this.movingY, initZ);
 			if (splashGo != null)
