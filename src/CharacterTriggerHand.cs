@@ -37,9 +37,8 @@ public class CharacterTriggerHand : JuingongTrigger
        
         MountRefactor[] allcolliders = c.GetComponents<MountRefactor>();
 
-        foreach (var item in allcolliders)
+        foreach (var target in allcolliders)
         {
-            MountRefactor target = item;
             if (target.m_Pressed && m_AvailableTypes.Contains(target.m_Type) )
             {
                 if(target.GetComponent<ArmsUpMount>())

@@ -32,7 +32,7 @@ public class JuiceCup : BaneungMulchae
 	{
 		base.ActionUp(mousePosition);
 		Ray ray = new Ray(base.transform.position, new Vector3(0f, 0f, 1f));
-		RaycastHit2D intersection = Physics2D.GetRayIntersection(ray, 1000f);
+		Physics2D.GetRayIntersection(ray, 1000f);
 	}
 
 	private IEnumerator FillUpCo()
