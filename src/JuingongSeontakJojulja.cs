@@ -162,7 +162,7 @@ public class JuingongSeontakJojulja : MonoBehaviour
             }
             m_Diference.y = 0;
             m_Diference.z = 0;
-            Vector3 limited = LimitPosition(m_HolderStartPosition + m_Diference);
+            LimitPosition(m_HolderStartPosition + m_Diference);
 
             rigHolderTransform.position = Vector3.MoveTowards(m_HolderStartPosition, m_HolderStartPosition + m_Diference, Vector2.Distance(m_HolderStartPosition, m_Diference) * m_MoveSpeed * Time.deltaTime);
         }
@@ -328,8 +328,6 @@ public class JuingongSeontakJojulja : MonoBehaviour
     private void TweenButton(bool value)
     {
         TweenPosition t = JungangJojulja._Instance.transform.Find("GUI/Button/CharSelectionButton").transform.GetComponent<TweenPosition>();
-        Transform trs = JungangJojulja._Instance.transform.Find("GUI/Button/CharSelectionButton").transform;
-        float targetPosition = Screen.height / 2.6f;
         t.to = !value ? buttonInitPos : new Vector3(buttonInitPos.x, 0, 0);
         t.from = !value ? new Vector3(buttonInitPos.x, buttonInitPos.y, 0) : buttonInitPos;
         TweenPosition.Begin(t.transform.gameObject, 0.7f, t.to);
@@ -351,10 +349,10 @@ public class JuingongSeontakJojulja : MonoBehaviour
             TweenPosition.Begin(trs.gameObject, 0.25f, t.to);
         }
     }
-    private IEnumerator DelayTweenMainCameraCo(Transform trs, TweenPosition component)
+    private IEnumerator DelayTweenMainCameraCo(Transform trs, TweenPosition tween)
     {
         yield return new WaitForSeconds(0.5f);
-        TweenPosition.Begin(trs.gameObject, 0.25f, component.to);
+        TweenPosition.Begin(trs.gameObject, 0.25f, tween.to);
         yield return null;
     }
 
