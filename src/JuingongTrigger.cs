@@ -55,32 +55,31 @@ public class JuingongTrigger : BaneungMulchae
         {
             foreach (MountRefactor mount in mounts)
             {
-                MountRefactor order = mount;
-                if (order.m_Pressed)
+                if (mount.m_Pressed)
                 {
-                    if (m_AvailableTypes.Contains(order.m_Type))
+                    if (m_AvailableTypes.Contains(mount.m_Type))
                     {
-                        if (order.GetComponent<ArmsUpMount>())
+                        if (mount.GetComponent<ArmsUpMount>())
                         {
-                            m_HandTarget = order;
+                            m_HandTarget = mount;
                         }
-                        if (order.GetComponent<AnimatingMount>() && m_Parent.m_LockedAnimation)
+                        if (mount.GetComponent<AnimatingMount>() && m_Parent.m_LockedAnimation)
                         {
                             Debug.Log("cant add on locked");
                         }
                         else
                         {
-                            order.AddEvent(ActionType.Up, gameObject, 
+                            mount.AddEvent(ActionType.Up, gameObject, 
                                 delegate
                                 {
-                                    RemoveCurrentMount(order, true);
-                                    MountObject(order, true);
-                                    order.AddEvent(ActionType.Down, gameObject,
+                                    RemoveCurrentMount(mount, true);
+                                    MountObject(mount, true);
+                                    mount.AddEvent(ActionType.Down, gameObject,
                                         delegate
                                         {
-                                            ReleaseObject(order, false);
+                                            ReleaseObject(mount, false);
                                         }, 3f);
-                                    if (order.GetComponent<ArmsUpMount>() && transform.Find("Hand"))
+                                    if (mount.GetComponent<ArmsUpMount>() && transform.Find("Hand"))
                                     {
                                         transform.Find("Hand").GetComponent<SpriteRenderer>().flipY = true;
                                     }
@@ -99,10 +98,10 @@ public class JuingongTrigger : BaneungMulchae
         MountRefactor[] mounts = c.GetComponents<MountRefactor>();
         if (mounts != null)
         {
-            foreach (MountRefactor e in mounts)
+            foreach (MountRefactor mount in mounts)
             {
-                if (e == null) break;
-                e.RemoveEvent(ActionType.Up, gameObject);
+                if (mount == null) break;
+                mount.RemoveEvent(ActionType.Up, gameObject);
             }
         }
     }
