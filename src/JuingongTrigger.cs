@@ -201,7 +201,7 @@ public class JuingongTrigger : BaneungMulchae
             }
             m_CurrentHandWeight = Mathf.MoveTowards(m_CurrentHandWeight, m_HandWeightTarget, Time.deltaTime * 3f);
             m_Parent.m_Animator.SetLayerWeight(m_HandLayer + 2, m_CurrentHandWeight);
-            if (m_HandWeightTarget > 0.0)
+            if (m_HandWeightTarget > 0f)
                 m_Parent.RecalculateAnimator(true);
             else
                 m_Parent.RecalculateAnimator();
