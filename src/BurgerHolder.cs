@@ -33,8 +33,8 @@ public class BurgerHolder : BaneungMulchae
 
 	public void ColliderReSize()
 	{
-		BoxCollider2D component = base.transform.GetComponent<BoxCollider2D>();
-		component.size = new Vector2(component.size.x, component.size.y + 0.4f);
-		component.offset = new Vector2(component.offset.x, component.size.y / 2f - 0.5f);
+		BoxCollider2D box = base.transform.GetComponent<BoxCollider2D>();
+		box.size = new Vector2(box.size.x, box.size.y + 0.4f);
+		box.offset = new Vector2(box.offset.x, box.size.y / 2f - 0.5f);
 	}
 }

@@ -18,9 +18,9 @@ public class CoffeeWhipping : BaneungMulchae
         isStaying = true;
         base.ActionStay(mousePosition);
 
-        Ray r = new Ray(transform.position + new Vector3(0, 0.1f, 0), new Vector3(0, 0, 1));
-        RaycastHit2D h = Physics2D.GetRayIntersection(r, 1000);
-        if (h.collider != null && h.collider.GetComponent<CoffeeCup>() != null)
+        Ray ray = new Ray(transform.position + new Vector3(0, 0.1f, 0), new Vector3(0, 0, 1));
+        RaycastHit2D hit = Physics2D.GetRayIntersection(ray, 1000);
+        if (hit.collider != null && hit.collider.GetComponent<CoffeeCup>() != null)
         {
             if(!isOnCup)
             {
@@ -28,7 +28,7 @@ public class CoffeeWhipping : BaneungMulchae
             }
 
             isOnCup = true;
-            h.collider.GetComponent<CoffeeCup>().WhippingUp(color);
+            hit.collider.GetComponent<CoffeeCup>().WhippingUp(color);
         }
         else
         {

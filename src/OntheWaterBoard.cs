@@ -15,8 +15,8 @@ public class OntheWaterBoard : Onthewater
 		}
 		if (draggingPtc == null)
 		{
-			GameObject gameObject = Object.Instantiate(Singleton<BGHelper>.Instance.DragingWaterSplashPtc, base.transform);
-			draggingPtc = gameObject.GetComponent<ParticleSystem>();
+			GameObject splash = Object.Instantiate(Singleton<BGHelper>.Instance.DragingWaterSplashPtc, base.transform);
+			draggingPtc = splash.GetComponent<ParticleSystem>();
 			draggingPtc.transform.localPosition = waterSpPositionOffset;
 			draggingPtc.transform.localScale = Vector3.one * draggingSplashScale;
 			draggingPtc.Play();
