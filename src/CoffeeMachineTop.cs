@@ -28,13 +28,13 @@ public class CoffeeMachineTop : BaneungMulchae
 
     IEnumerator OpenCo()
     {
-        TweenRotation.Begin(((Transform)this.transform).gameObject, 0.3f, Quaternion.Euler(0f, 0f, 120));
+        TweenRotation.Begin(this.transform.gameObject, 0.3f, Quaternion.Euler(0f, 0f, 120));
         yield return null;
     }
 
     IEnumerator CloseCo()
     {
-        TweenRotation.Begin(((Transform)this.transform).gameObject, 0.3f, Quaternion.Euler(0f, 0f, 0));
+        TweenRotation.Begin(this.transform.gameObject, 0.3f, Quaternion.Euler(0f, 0f, 0));
         yield return null;
     }
 }

@@ -366,7 +366,7 @@ public class IpryuckJojulja : MainComponent
 
         if (isTouch)
         {
-            v = cam.ScreenToWorldPoint((Vector3)Input.GetTouch(touchID).position);
+            v = cam.ScreenToWorldPoint(Input.GetTouch(touchID).position);
         }
         else
         {

@@ -49,17 +49,17 @@ public class MouthOpen : BaneungMulchae
 					m_Character.PlayFacialExpressionFast(ExpressionType.Mad, default(Color));
 				}
 			}
-			else if ((bool)eo.GetComponent<JuiceCup>())
+			else if (eo.GetComponent<JuiceCup>())
 			{
 				m_Character.PlayFacialExpressionFast(ExpressionType.Open, default(Color));
 				m_HadFood = true;
 			}
-			else if ((bool)eo.GetComponent<CoffeeCup>())
+			else if (eo.GetComponent<CoffeeCup>())
 			{
 				m_Character.PlayFacialExpressionFast(ExpressionType.Open, default(Color));
 				m_HadFood = true;
 			}
-			else if ((bool)eo.GetComponent<DishesHolder>())
+			else if (eo.GetComponent<DishesHolder>())
 			{
 				m_Character.PlayFacialExpressionFast(ExpressionType.Open, default(Color));
 				eo.AddEvent(ActionType.Up, base.gameObject, delegate
@@ -113,7 +113,7 @@ public class MouthOpen : BaneungMulchae
 	}
 	if (c.GetComponent<JuiceCup>() != null)
 	{
-	    if ((bool)c.GetComponent<JuiceCup>())
+	    if (c.GetComponent<JuiceCup>())
 	    {
 		c.GetComponent<JuiceCup>().FillDown();
 		if (!soundOn)
@@ -126,7 +126,7 @@ public class MouthOpen : BaneungMulchae
 	}
 	if (c.GetComponent<CoffeeCup>() != null)
 	{
-	    if ((bool)c.GetComponent<CoffeeCup>())
+	    if (c.GetComponent<CoffeeCup>())
 	    {
 		c.GetComponent<CoffeeCup>().DrinkCoffee();
 		if (!soundOn)
