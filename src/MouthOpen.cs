@@ -68,8 +68,8 @@ public class MouthOpen : BaneungMulchae
 					m_HadFood = false;
 					m_Food = null;
 					eo.GetComponent<JungryuckMulchae>().EnableGravity(false);
-					TweenPosition value = TweenPosition.Begin(eo.gameObject, 0.4f, eo.GetComponent<DishesHolder>().pickedPos);
-					EventDelegate.Set(value.onFinished, delegate
+					TweenPosition tween = TweenPosition.Begin(eo.gameObject, 0.4f, eo.GetComponent<DishesHolder>().pickedPos);
+					EventDelegate.Set(tween.onFinished, delegate
 					{
 						m_Character.PlayFacialExpressionFast(ExpressionType.Eat, color);
 					});
@@ -88,8 +88,8 @@ public class MouthOpen : BaneungMulchae
 					m_Food = null;
 					eo.GetComponent<JungryuckMulchae>().EnableGravity(false);
 					eo.transform.SetParent(transform);
-					TweenPosition value2 = TweenPosition.Begin(eo.gameObject, 0.4f, Vector3.zero);
-					EventDelegate.Set(value2.onFinished, delegate
+					TweenPosition tween = TweenPosition.Begin(eo.gameObject, 0.4f, Vector3.zero);
+					EventDelegate.Set(tween.onFinished, delegate
 					{
 						m_Character.PlayFacialExpressionFast(ExpressionType.Eat, color);
 						Object.Destroy(eo.gameObject);

@@ -7,10 +7,10 @@ public class OntheWaterKey : Onthewater
 		base.ActionUp(mousePosition);
 		Ray ray = new Ray(base.transform.position, new Vector3(0f, 0f, 1f));
 		Debug.DrawRay(ray.origin, ray.direction, Color.yellow, 5f);
-		RaycastHit2D raycastHit2D = Physics2D.GetRayIntersection(ray, 1000f);
-		if (raycastHit2D.collider != null && raycastHit2D.collider.GetComponent<TresureBox>() != null && raycastHit2D.collider.GetComponent<TresureBox>().IsCanOpen())
+		RaycastHit2D hit = Physics2D.GetRayIntersection(ray, 1000f);
+		if (hit.collider != null && hit.collider.GetComponent<TresureBox>() != null && hit.collider.GetComponent<TresureBox>().IsCanOpen())
 		{
-			StartCoroutine(raycastHit2D.collider.GetComponent<TresureBoxHolder>().TresureBoxOpenCo(base.gameObject));
+			StartCoroutine(hit.collider.GetComponent<TresureBoxHolder>().TresureBoxOpenCo(base.gameObject));
 		}
 	}
 
