@@ -49,17 +49,17 @@ public class MouthOpen : BaneungMulchae
 					m_Character.PlayFacialExpressionFast(ExpressionType.Mad, default(Color));
 				}
 			}
-			else if ((bool)eo.GetComponent<JuiceCup>())
+			else if (eo.GetComponent<JuiceCup>())
 			{
 				m_Character.PlayFacialExpressionFast(ExpressionType.Open, default(Color));
 				m_HadFood = true;
 			}
-			else if ((bool)eo.GetComponent<CoffeeCup>())
+			else if (eo.GetComponent<CoffeeCup>())
 			{
 				m_Character.PlayFacialExpressionFast(ExpressionType.Open, default(Color));
 				m_HadFood = true;
 			}
-			else if ((bool)eo.GetComponent<DishesHolder>())
+			else if (eo.GetComponent<DishesHolder>())
 			{
 				m_Character.PlayFacialExpressionFast(ExpressionType.Open, default(Color));
 				eo.AddEvent(ActionType.Up, base.gameObject, delegate
@@ -68,8 +68,8 @@ public class MouthOpen : BaneungMulchae
 					m_HadFood = false;
 					m_Food = null;
 					eo.GetComponent<JungryuckMulchae>().EnableGravity(false);
-					TweenPosition value = TweenPosition.Begin(eo.gameObject, 0.4f, eo.GetComponent<DishesHolder>().pickedPos);
-					EventDelegate.Set(value.onFinished, delegate
+					TweenPosition tween = TweenPosition.Begin(eo.gameObject, 0.4f, eo.GetComponent<DishesHolder>().pickedPos);
+					EventDelegate.Set(tween.onFinished, delegate
 					{
 						m_Character.PlayFacialExpressionFast(ExpressionType.Eat, color);
 					});
@@ -88,8 +88,8 @@ public class MouthOpen : BaneungMulchae
 					m_Food = null;
 					eo.GetComponent<JungryuckMulchae>().EnableGravity(false);
 					eo.transform.SetParent(transform);
-					TweenPosition value2 = TweenPosition.Begin(eo.gameObject, 0.4f, Vector3.zero);
-					EventDelegate.Set(value2.onFinished, delegate
+					TweenPosition tween = TweenPosition.Begin(eo.gameObject, 0.4f, Vector3.zero);
+					EventDelegate.Set(tween.onFinished, delegate
 					{
 						m_Character.PlayFacialExpressionFast(ExpressionType.Eat, color);
 						Object.Destroy(eo.gameObject);
@@ -113,7 +113,7 @@ public class MouthOpen : BaneungMulchae
 	}
 	if (c.GetComponent<JuiceCup>() != null)
 	{
-	    if ((bool)c.GetComponent<JuiceCup>())
+	    if (c.GetComponent<JuiceCup>())
 	    {
 		c.GetComponent<JuiceCup>().FillDown();
 		if (!soundOn)
@@ -126,7 +126,7 @@ public class MouthOpen : BaneungMulchae
 	}
 	if (c.GetComponent<CoffeeCup>() != null)
 	{
-	    if ((bool)c.GetComponent<CoffeeCup>())
+	    if (c.GetComponent<CoffeeCup>())
 	    {
 		c.GetComponent<CoffeeCup>().DrinkCoffee();
 		if (!soundOn)
