@@ -60,7 +60,7 @@ public class CamJojulja : MainComponent
 	{
 		JungangJojulja._Instance.m_Camera.transform.parent.Find("FadeFrontSprite").GetComponent<FaderInScene>().FadeToAlphaDelay(null, 1f);
 		this.m_Camera = Camera.main;
-		this.m_CameraRatio = 1f * (float)Screen.width / (float)Screen.height;
+		this.m_CameraRatio = (float)Screen.width / Screen.height;
 	}
 
 	private void Update()
@@ -84,13 +84,13 @@ public class CamJojulja : MainComponent
 			this.m_TimeSpentOnFloor[3] += Time.deltaTime;
 			break;
 		}
-		if (this.m_WasDown || this.m_DragPower <= 0.009999999776482582)
+		if (this.m_WasDown || this.m_DragPower <= 0.01f)
 		{
 			return;
 		}
 		if (this.IsOutOfScreen(this.m_Camera.transform.position - this.m_Diference))
 		{
-			this.m_Camera.transform.position = Vector3.MoveTowards(this.m_Camera.transform.position, this.LimitPosition(this.m_Camera.transform.position - this.m_Diference, false), (float)((double)Vector2.Distance(this.m_Camera.transform.position, this.LimitPosition(this.m_Camera.transform.position - this.m_Diference, false)) * (double)this.m_MoveSpeed * (double)Time.deltaTime / 2.0));
+			this.m_Camera.transform.position = Vector3.MoveTowards(this.m_Camera.transform.position, this.LimitPosition(this.m_Camera.transform.position - this.m_Diference, false), Vector2.Distance(this.m_Camera.transform.position, this.LimitPosition(this.m_Camera.transform.position - this.m_Diference, false)) * this.m_MoveSpeed * Time.deltaTime / 2f);
 		}
 		else
 		{
@@ -166,13 +166,13 @@ public class CamJojulja : MainComponent
 
 	public void ProcessDragToEgdes()
 	{
-		if (Input.mousePosition.x < (float)Screen.width / 15f)
+		if (Input.mousePosition.x < Screen.width / 15f)
 		{
 			this.m_Camera.transform.position = Vector3.MoveTowards(this.m_Camera.transform.position, new Vector3(this.m_MinX + this.m_Camera.orthographicSize * this.m_CameraRatio, this.m_Camera.transform.position.y, this.m_Camera.transform.position.z), this.m_MoveSpeed * Time.deltaTime);
 		}
 		else
 		{
-			if (Input.mousePosition.x <= (float)Screen.width - (float)Screen.width / 15f)
+			if (Input.mousePosition.x <= Screen.width - Screen.width / 15f)
 			{
 				return;
 			}
@@ -182,13 +182,13 @@ public class CamJojulja : MainComponent
 
 	public Vector3 LimitPosition(Vector3 pos, bool soft)
 	{
-		double num = (double)pos.x - (double)this.m_Camera.orthographicSize * (double)this.m_CameraRatio + ((!soft) ? 0.0 : ((double)this.m_SoftOffset));
-		double num2 = (double)pos.x + (double)this.m_Camera.orthographicSize * (double)this.m_CameraRatio - ((!soft) ? 0.0 : ((double)this.m_SoftOffset));
-		if (num < (double)this.m_MinX)
+		float left = pos.x - this.m_Camera.orthographicSize * this.m_CameraRatio + (soft ? this.m_SoftOffset : 0f);
+		float right = pos.x + this.m_Camera.orthographicSize * this.m_CameraRatio - (soft ? this.m_SoftOffset : 0f);
+		if (left < this.m_MinX)
 		{
 			pos.x = this.m_MinX + this.m_Camera.orthographicSize * this.m_CameraRatio - ((!soft) ? 0f : this.m_SoftOffset);
 		}
-		if (num2 > (double)this.m_MaxX)
+		if (right > this.m_MaxX)
 		{
 			pos.x = this.m_MaxX - this.m_Camera.orthographicSize * this.m_CameraRatio + ((!soft) ? 0f : this.m_SoftOffset);
 		}
@@ -197,7 +197,7 @@ public class CamJojulja : MainComponent
 
 	public bool IsOutOfScreen(Vector3 pos)
 	{
-		return (double)pos.x - (double)this.m_Camera.orthographicSize * (double)this.m_CameraRatio < (double)this.m_MinX || (double)pos.x + (double)this.m_Camera.orthographicSize * (double)this.m_CameraRatio > (double)this.m_MaxX;
+		return pos.x - this.m_Camera.orthographicSize * this.m_CameraRatio < this.m_MinX || pos.x + this.m_Camera.orthographicSize * this.m_CameraRatio > this.m_MaxX;
 	}
 
 	public GameObject GetCurrentFloorObject()
@@ -286,7 +286,7 @@ public class CamJojulja : MainComponent
 
 	public void ChangeFloor(bool isUp, float delay)
 	{
-		this.m_Tween = TweenPosition.Begin(this.m_Camera.gameObject, delay, new Vector3(this.m_Camera.transform.position.x, this.m_Camera.transform.position.y + (10f + this.floorLineWidth) * (float)((!isUp) ? -1 : 1), this.m_Camera.transform.position.z));
+		this.m_Tween = TweenPosition.Begin(this.m_Camera.gameObject, delay, new Vector3(this.m_Camera.transform.position.x, this.m_Camera.transform.position.y + (10f + this.floorLineWidth) * (isUp ? 1f : -1f), this.m_Camera.transform.position.z));
 		this.m_Tween.method = UITweener.Method.EaseInOut;
 		EventDelegate.Set(this.m_Tween.onFinished, delegate()
 		{
