@@ -154,8 +154,8 @@ public class CamJojulja : MainComponent
 			this.m_Diference.y = 0f;
 			this.m_Diference.z = 0f;
 			this.m_DragPower = Mathf.Clamp01(this.m_DragPower);
-			Vector3 b = this.LimitPosition(this.m_Camera.transform.position - this.m_Diference, true);
-			this.m_Camera.transform.position = Vector3.MoveTowards(this.m_Camera.transform.position, b, Vector2.Distance(this.m_Camera.transform.position, b) * this.m_MoveSpeed * Time.deltaTime * this.m_DragPower);
+			Vector3 target = this.LimitPosition(this.m_Camera.transform.position - this.m_Diference, true);
+			this.m_Camera.transform.position = Vector3.MoveTowards(this.m_Camera.transform.position, target, Vector2.Distance(this.m_Camera.transform.position, target) * this.m_MoveSpeed * Time.deltaTime * this.m_DragPower);
 		}
 		if (!up)
 		{
@@ -233,12 +233,12 @@ public class CamJojulja : MainComponent
 		this.m_Camera.transform.localPosition = new Vector3(right ? 6f : -6f, this.m_Camera.transform.localPosition.y, this.m_Camera.transform.localPosition.z);
 	}
 
-	private void ActivateCurrentFloor(int num)
+	private void ActivateCurrentFloor(int floor)
 	{
 		this.m_FloorObjects.SetActive(true);
 	}
 
-	private void DeactivateLastFloor(int num)
+	private void DeactivateLastFloor(int floor)
 	{
 		this.m_FloorObjects.SetActive(false);
 	}
@@ -261,12 +261,12 @@ public class CamJojulja : MainComponent
 
 	private float GetAvarageDragPower()
 	{
-		float num = 0f;
+		float sum = 0f;
 		for (int i = 0; i < this.m_DragPowerList.Count; i++)
 		{
-			num += this.m_DragPowerList[i];
+			sum += this.m_DragPowerList[i];
 		}
-		return num / ((this.m_DragPowerList.Count == 0) ? 1 : this.m_DragPowerList.Count);
+		return sum / ((this.m_DragPowerList.Count == 0) ? 1 : this.m_DragPowerList.Count);
 	}
 
 	public void SwitchLevel(int level, float delay = 0f)
