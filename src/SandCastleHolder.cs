@@ -26,7 +26,7 @@ public class SandCastleHolder : SnapperHolder
             // Each placement scales to 80% of the piece's current scale. The zero-length tween
             // places it at once, raised by its ObjectBottom width.
             g.transform.localScale = g.transform.localScale * 0.8f;
-            TweenPosition t = TweenPosition.Begin(g, 0f,
+            TweenPosition.Begin(g, 0f,
                             Vector3.zero + new Vector3(0f, g.GetComponent<ObjectBottom>().m_Width * 1f, -0.05f));
 
             JungangJojulja._Instance.m_Sounds.PlayOneShot(SoriJongryu.Bang);

@@ -152,7 +152,7 @@ public class SnapperHolder : BaneungMulchae
         g.transform.SetParent(transform);
 
         // The 0.2 s tween moves the object to local zero, shifted slightly toward negative z.
-        TweenPosition t = TweenPosition.Begin(g, 0.2f, Vector3.zero + new Vector3(0f, 0f, -0.05f));
+        TweenPosition.Begin(g, 0.2f, Vector3.zero + new Vector3(0f, 0f, -0.05f));
     }
 
     public virtual void OnSnapped(GameObject g) { }
