@@ -26,7 +26,7 @@ public class TweenPositionY : UITweener
 	
 	protected override void OnUpdate (float factor, bool isFinished)
 	{
-		Vector3 p = new Vector3(cachedTransform.position.x, (float)(from * (1f - factor) + to * factor), cachedTransform.position.z);
+		Vector3 p = new Vector3(cachedTransform.position.x, from * (1f - factor) + to * factor, cachedTransform.position.z);
 		Vector3 v = JungangJojulja._Instance.m_Zorder.GetOrderedPosition(p, ZLayer.Idle, floor);
 		v.z = FinalZ;
 		cachedTransform.position = v;

@@ -21,6 +21,6 @@ public class TweenPositionY_NoOrder : UITweener
 	
 	protected override void OnUpdate (float factor, bool isFinished) 
 	{
-		positiony = (float)(from * (1f - factor) + to * factor);  
+		positiony = from * (1f - factor) + to * factor;  
 	}
 }
