@@ -57,7 +57,7 @@ public class Onthewater : BaneungMulchae
 
 	private bool isTouchStaying;
 
-	private float initialWidth;
+	private float initialHeight;
 
 	private bool isOn;
 
@@ -73,7 +73,7 @@ public class Onthewater : BaneungMulchae
 		{
 			spRenderers = GetComponentsInChildren<SpriteRenderer>();
 		}
-		initialWidth = GetComponent<ObjectBottom>().m_Height;
+		initialHeight = GetComponent<ObjectBottom>().m_Height;
 		startY = base.transform.localPosition.y;
 		if (startActionUp)
 		{
@@ -160,7 +160,7 @@ public class Onthewater : BaneungMulchae
 		}
 		else
 		{
-			GetComponent<ObjectBottom>().m_Height = initialWidth;
+			GetComponent<ObjectBottom>().m_Height = initialHeight;
 			isOnWater = false;
 			SetThresholdLen(-100f);
 			if (splashGo != null)
@@ -215,15 +215,15 @@ public class Onthewater : BaneungMulchae
 
 	public GameObject GetGroundObject()
 	{
-		RaycastHit2D raycastHit2D = Physics2D.Raycast(base.transform.position, -Vector2.up, 100f, waterMask);
-		if (raycastHit2D.collider != null)
+		RaycastHit2D hit = Physics2D.Raycast(base.transform.position, -Vector2.up, 100f, waterMask);
+		if (hit.collider != null)
 		{
-			float num = float.MaxValue;
-			if (raycastHit2D.distance <= num)
+			float closest = float.MaxValue;
+			if (hit.distance <= closest)
 			{
-				num = raycastHit2D.distance;
+				closest = hit.distance;
 			}
-			return raycastHit2D.collider.gameObject;
+			return hit.collider.gameObject;
 		}
 		return null;
 	}
@@ -264,8 +264,8 @@ public class Onthewater : BaneungMulchae
 					}
 				}
 				floatingTime += Time.deltaTime;
-				float num = Mathf.Sin(floatingTime * sinSpeed) * sinScale;
-				movingY = Mathf.MoveTowards(base.transform.localPosition.y, startY + num, Time.deltaTime * 1f);
+				float wave = Mathf.Sin(floatingTime * sinSpeed) * sinScale;
+				movingY = Mathf.MoveTowards(base.transform.localPosition.y, startY + wave, Time.deltaTime * 1f);
 				base.transform.localPosition = new Vector3(base.transform.localPosition.x, movingY, base.transform.localPosition.z);
 				if (splashGo != null)
 				{
