@@ -27,13 +27,13 @@ public class ObjectInstanceCreator : BaneungMulchae
 
 	protected virtual void CreateInstance()
 	{
-		GameObject gameObject = Object.Instantiate(base.gameObject, base.gameObject.transform.position, base.gameObject.transform.rotation);
-		gameObject.name = base.gameObject.name;
-		gameObject.transform.SetParent(base.gameObject.transform.parent);
-		gameObject.transform.localScale = base.gameObject.transform.localScale;
-		gameObject.transform.localPosition = initPos;
-		gameObject.transform.GetComponent<SpriteRenderer>().enabled = false;
-		gameObject.GetComponent<JungryuckMulchae>().m_IsDraggable = false;
+		GameObject copy = Object.Instantiate(base.gameObject, base.gameObject.transform.position, base.gameObject.transform.rotation);
+		copy.name = base.gameObject.name;
+		copy.transform.SetParent(base.gameObject.transform.parent);
+		copy.transform.localScale = base.gameObject.transform.localScale;
+		copy.transform.localPosition = initPos;
+		copy.transform.GetComponent<SpriteRenderer>().enabled = false;
+		copy.GetComponent<JungryuckMulchae>().m_IsDraggable = false;
 		if (m_ResetRotation)
 		{
 			base.transform.localRotation = Quaternion.identity;

@@ -15,8 +15,8 @@ public class OntheWaterBoat : Onthewater
 		}
 		if (draggingPtc == null)
 		{
-			GameObject gameObject = Object.Instantiate(Singleton<BGHelper>.Instance.DragingWaterSplashPtc, base.transform);
-			draggingPtc = gameObject.GetComponent<ParticleSystem>();
+			GameObject splash = Object.Instantiate(Singleton<BGHelper>.Instance.DragingWaterSplashPtc, base.transform);
+			draggingPtc = splash.GetComponent<ParticleSystem>();
 			draggingPtc.transform.localPosition = waterSpritePosition + new Vector3(0f, 0.05f, -1f);
 			draggingPtc.transform.localScale = Vector3.one * draggingSplashScale;
 			draggingPtc.Play();

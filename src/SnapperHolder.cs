@@ -104,7 +104,7 @@ public class SnapperHolder : BaneungMulchae
 
     protected virtual void RemoveSnapDelegate(Snapper go)
     {
-        JungryuckMulchae _j = go.GetComponent<JungryuckMulchae>();
+        JungryuckMulchae jungryuck = go.GetComponent<JungryuckMulchae>();
         go.RemoveEvent(ActionType.Up, gameObject);
         go.RemoveEvent(ActionType.Down, gameObject);
 
@@ -116,7 +116,7 @@ public class SnapperHolder : BaneungMulchae
             {
                 go.transform.SetParent(JungangJojulja._Instance.m_Camera.m_FloorObjects.transform);
                 go.EnableOrder(true);
-                _j.EnableGravity(true);
+                jungryuck.EnableGravity(true);
                 go.GetComponent<Juingong>().curSnapperHolder = null;
             }
         }
@@ -124,7 +124,7 @@ public class SnapperHolder : BaneungMulchae
         {
             go.transform.SetParent(JungangJojulja._Instance.m_Camera.m_FloorObjects.transform);
             go.EnableOrder(true);
-            _j.EnableGravity(true);
+            jungryuck.EnableGravity(true);
         }
 
         go.m_Parent = null;
