@@ -53,7 +53,6 @@ public class DrawEasel : BaneungMulchae
 
                 if (offset.magnitude > 0.005f)
                 {
-                    float divCount = (curTouchPosition - lastPoint).magnitude / 10f;
                     for (int i = 0; i < 10; i++)
                     {
                         Vector3 pos = lastPoint + offset.normalized * (offset.magnitude / 10f * i);
