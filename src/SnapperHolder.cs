@@ -104,7 +104,7 @@ public class SnapperHolder : BaneungMulchae
 
     protected virtual void RemoveSnapDelegate(Snapper go)
     {
-        JungryuckMulchae _j = go.GetComponent<JungryuckMulchae>();
+        JungryuckMulchae jungryuck = go.GetComponent<JungryuckMulchae>();
         go.RemoveEvent(ActionType.Up, gameObject);
         go.RemoveEvent(ActionType.Down, gameObject);
 
@@ -116,7 +116,7 @@ public class SnapperHolder : BaneungMulchae
             {
                 go.transform.SetParent(JungangJojulja._Instance.m_Camera.m_FloorObjects.transform);
                 go.EnableOrder(true);
-                _j.EnableGravity(true);
+                jungryuck.EnableGravity(true);
                 go.GetComponent<Juingong>().curSnapperHolder = null;
             }
         }
@@ -124,7 +124,7 @@ public class SnapperHolder : BaneungMulchae
         {
             go.transform.SetParent(JungangJojulja._Instance.m_Camera.m_FloorObjects.transform);
             go.EnableOrder(true);
-            _j.EnableGravity(true);
+            jungryuck.EnableGravity(true);
         }
 
         go.m_Parent = null;
@@ -152,7 +152,7 @@ public class SnapperHolder : BaneungMulchae
         g.transform.SetParent(transform);
 
         // The 0.2 s tween moves the object to local zero, shifted slightly toward negative z.
-        TweenPosition t = TweenPosition.Begin(g, 0.2f, Vector3.zero + new Vector3(0f, 0f, -0.05f));
+        TweenPosition.Begin(g, 0.2f, Vector3.zero + new Vector3(0f, 0f, -0.05f));
     }
 
     public virtual void OnSnapped(GameObject g) { }
