@@ -182,8 +182,8 @@ public class CamJojulja : MainComponent
 
 	public Vector3 LimitPosition(Vector3 pos, bool soft)
 	{
-		float left = pos.x - this.m_Camera.orthographicSize * this.m_CameraRatio + (soft ? this.m_SoftOffset : 0f);
-		float right = pos.x + this.m_Camera.orthographicSize * this.m_CameraRatio - (soft ? this.m_SoftOffset : 0f);
+		float left = pos.x - this.m_Camera.orthographicSize * this.m_CameraRatio + ((!soft) ? 0f : this.m_SoftOffset);
+		float right = pos.x + this.m_Camera.orthographicSize * this.m_CameraRatio - ((!soft) ? 0f : this.m_SoftOffset);
 		if (left < this.m_MinX)
 		{
 			pos.x = this.m_MinX + this.m_Camera.orthographicSize * this.m_CameraRatio - ((!soft) ? 0f : this.m_SoftOffset);
