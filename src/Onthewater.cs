@@ -218,10 +218,10 @@ public class Onthewater : BaneungMulchae
 		RaycastHit2D hit = Physics2D.Raycast(base.transform.position, -Vector2.up, 100f, waterMask);
 		if (hit.collider != null)
 		{
-			float closest = float.MaxValue;
-			if (hit.distance <= closest)
+			float shortestDist = float.MaxValue;
+			if (hit.distance <= shortestDist)
 			{
-				closest = hit.distance;
+				shortestDist = hit.distance;
 			}
 			return hit.collider.gameObject;
 		}

@@ -106,13 +106,13 @@ public class TresureItems : BaneungMulchae {
 
 	public GameObject GetGroundObject()
 	{
-		RaycastHit2D raycasthit = Physics2D.Raycast(m_Bottom.GetCenterPoint(), -Vector2.up, 100f, m_Mask);
-		if (raycasthit.collider != null)
+		RaycastHit2D hit = Physics2D.Raycast(m_Bottom.GetCenterPoint(), -Vector2.up, 100f, m_Mask);
+		if (hit.collider != null)
 		{
 			float shortestDist = float.MaxValue;
-			if (raycasthit.distance <= shortestDist)
-				shortestDist = raycasthit.distance;
-			return raycasthit.collider.gameObject;
+			if (hit.distance <= shortestDist)
+				shortestDist = hit.distance;
+			return hit.collider.gameObject;
 		}
 		return null;
 	}
